@@ -104,6 +104,7 @@ namespace UnityEngine
         }
 
         public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
+        public T[] GetComponents<T>() => components.OfType<T>().ToArray();
         public Component GetComponent(Type type) => components.FirstOrDefault(type.IsInstanceOfType);
         public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
         public Component AddComponent(Type type) => AttachComponent(type, true);
@@ -286,6 +287,7 @@ namespace UnityEngine
         internal static readonly List<Object> pendingDestroy = new List<Object>();
         internal static bool loading;
         internal static int frameCount;
+        static readonly Dictionary<Assembly, List<(FieldInfo, object)>> initialStatics = new Dictionary<Assembly, List<(FieldInfo, object)>>();
         static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
 
         // A new play session: an empty scene, and the static state of the scripts set back as a domain reload does.
@@ -295,17 +297,23 @@ namespace UnityEngine
             objects.Clear(); coroutines.Clear(); pendingDestroy.Clear();
             frameCount = 0; Time.time = 0;
             Input.Clear(); Debug.logs.Clear(); Resources.Clear(); AndroidJavaObject.calls.Clear();
-            var types = scripts.GetTypes().Where(t => !t.ContainsGenericParameters).ToList();
-            types.AddRange(types.SelectMany(t => Bases(t)).Where(t => t.IsGenericType && t.Assembly == scripts).Distinct().ToList());
-            foreach (var t in types.Distinct())
+            if (!initialStatics.ContainsKey(scripts))
             {
-                foreach (var f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                    if (!f.IsLiteral && !f.IsInitOnly) f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
-                t.TypeInitializer?.Invoke(null, null);
+                var types = scripts.GetTypes().Where(t => !t.ContainsGenericParameters).ToList();
+                types.AddRange(types.SelectMany(t => Bases(t)).Where(t => t.IsGenericType && t.Assembly == scripts).ToList());
+                initialStatics[scripts] = types.Distinct().SelectMany(t =>
+                {
+                    RuntimeHelpers.RunClassConstructor(t.TypeHandle);
+                    return t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
+                        .Where(f => !f.IsLiteral && !f.IsInitOnly).Select(f => (f, f.GetValue(null)));
+                }).ToList();
             }
+            foreach (var (field, value) in initialStatics[scripts]) field.SetValue(null, value);
         }
 
         static IEnumerable<Type> Bases(Type t) { for (t = t.BaseType; t != null; t = t.BaseType) yield return t; }
+
+        public static IEnumerable<Transform> Roots => objects.Where(g => g.transform.parent == null).Select(g => g.transform).ToList();
 
         public static void BeginLoad() => loading = true;
 
