@@ -66,17 +66,22 @@ namespace Start
         {
             var words = line.Trim().Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
             if (words.Length == 0 || words[0].StartsWith("#")) return true;
+            var rest = line.Trim().Substring(words[0].Length).Trim();
+            Action events = null;
             try
             {
                 switch (words[0])
                 {
                     case "quit": return false;
-                    case "tap": Tap(Need(words[1])); break;
-                    case "slider": Need(words[1]).GetComponent<Slider>().value = Number(words[2]); break;
+                    case "tap": var target = Need(rest); events = () => Tap(target); break;
+                    case "slider": var slider = Need(words[1]).GetComponent<Slider>(); var value = Number(words[2]); events = () => slider.value = value; break;
                     case "key": Input.keysDown.Add((KeyCode)Enum.Parse(typeof(KeyCode), words[1])); break;
                     case "drag": Drag(Need(words[1]), Number(words[2]), Number(words[3])); return true;
                     case "pinch": Pinch(Number(words[1])); return true;
-                    case "android": Android(words[1], words[2], line.Trim().Split((char[])null, 4, StringSplitOptions.RemoveEmptyEntries).Skip(3).FirstOrDefault() ?? ""); break;
+                    case "android":
+                        var message = line.Trim().Split((char[])null, 4, StringSplitOptions.RemoveEmptyEntries);
+                        events = () => Android(message[1], message[2], message.Length > 3 ? message[3] : "");
+                        break;
                     case "network":
                         Application.internetReachability = words[1] == "off" ? NetworkReachability.NotReachable : NetworkReachability.ReachableViaLocalAreaNetwork;
                         break;
@@ -85,20 +90,21 @@ namespace Start
                         break;
                     case "arinit": VuforiaRuntime.Instance.initResult = (VuforiaUnity.InitError)Enum.Parse(typeof(VuforiaUnity.InitError), words[1]); break;
                     case "wait": Frames((int)Math.Round(Number(words[1]) / Time.deltaTime)); return true;
-                    case "show": Show(Need(words[1]).transform, 0); return true;
+                    case "show": Show(Need(rest).transform, 0); return true;
                     default: output.WriteLine(Help); return true;
                 }
             }
-            catch (Exception e) when (e is IndexOutOfRangeException || e is ArgumentException || e is FormatException || e is InvalidOperationException)
+            catch (Exception e) when (e is IndexOutOfRangeException || e is ArgumentException || e is FormatException || e is NullReferenceException)
             {
                 output.WriteLine("? " + line.Trim() + ": " + e.Message);
                 return true;
             }
-            catch (TargetInvocationException e)
+            PlayerLoop.Frame(() =>
             {
-                Debug.LogException(e.InnerException);
-            }
-            PlayerLoop.Frame();
+                try { events?.Invoke(); }
+                catch (TargetInvocationException e) { Debug.LogException(e.InnerException); }
+                catch (Exception e) { Debug.LogException(e); }
+            });
             Input.Clear();
             return true;
         }
@@ -180,7 +186,8 @@ namespace Start
         // UnitySendMessage for one argument; a method of more takes the words of the argument in order.
         void Android(string objectName, string method, string argument)
         {
-            var target = GameObject.Find(objectName) ?? throw new ArgumentException("no object " + objectName);
+            var target = GameObject.Find(objectName);
+            if (target == null) { output.WriteLine("(no object " + objectName + " to receive " + method + ")"); return; }
             var behaviour = target.GetComponents<MonoBehaviour>().FirstOrDefault(b => b.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) != null);
             var m = behaviour?.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
             if (m != null && m.GetParameters().Length > 1)

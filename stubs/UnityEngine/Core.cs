@@ -324,12 +324,14 @@ namespace UnityEngine
             foreach (var go in objects.Where(g => g.transform.parent == null).ToList()) Activate(go);
         }
 
-        public static void Frame()
+        // One frame; the host's input events (touches, clicks, messages from the Android side) come before the Updates.
+        public static void Frame(Action events = null)
         {
             frameCount++;
             Time.time += Time.deltaTime;
             foreach (var b in Behaviours().Where(b => !b.started).ToList())
                 if (Live(b) && !b.started) { b.started = true; Call(b, "Start"); }
+            events?.Invoke();
             foreach (var b in Behaviours().ToList()) if (b.started && Live(b)) Call(b, "Update");
             foreach (var c in coroutines.ToList())
             {
