@@ -73,10 +73,10 @@ namespace Server
                 json = new JsonObject { ["vip"] = members.Contains(parts[3]) };
             else if (path.StartsWith("/u3d/dressinginformation/find/"))
                 json = Dressing(parts[3]).DeepClone();
-            else if (path.StartsWith("/u3d/dressinginformation/save/") && parts.Length == 5)
-                json = Result(long.TryParse(parts[4], out var hid) && Set(Dressing(parts[3]), "hid", hid));
+            else if (path.StartsWith("/u3d/dressinginformation/save/"))
+                json = Result(parts.Length == 5 && Known(parts[3]) && long.TryParse(parts[4], out var hid) && Set(Dressing(parts[3]), "hid", hid));
             else if (path.StartsWith("/u3d/dressinginformation/update/"))
-                json = Result(!string.IsNullOrEmpty(query["url"]) && Set(Dressing(parts[3]), "modelpictures", query["url"]));
+                json = Result(parts.Length == 4 && Known(parts[3]) && !string.IsNullOrEmpty(query["url"]) && Set(Dressing(parts[3]), "modelpictures", query["url"]));
             else if (path == "/u3d/dressinginformation/keepyourfigure")
                 json = Result(KeepFigure(query));
             else if (path.StartsWith("/u3d/commoditymodel/find2/"))
@@ -108,6 +108,9 @@ namespace Server
             return true;
         }
 
+        // Saves are for users that the fitting room has opened for (find registers them).
+        bool Known(string uid) => data["users"][uid] != null;
+
         // A user's dressing information; a new user gets the default one.
         JsonObject Dressing(string uid)
         {
@@ -124,7 +127,7 @@ namespace Server
         bool KeepFigure(System.Collections.Specialized.NameValueCollection query)
         {
             var fields = new[] { "height", "weight", "shoulderwidth", "cup", "thewaist", "hipline", "thigh", "leglength" };
-            if (string.IsNullOrEmpty(query["uid"]) || fields.Any(f => !float.TryParse(query[f], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out _)))
+            if (!Known(query["uid"] ?? "") || fields.Any(f => !float.TryParse(query[f], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out _)))
                 return false;
             var record = Dressing(query["uid"]);
             foreach (var f in fields) record[f] = float.Parse(query[f], System.Globalization.CultureInfo.InvariantCulture);
