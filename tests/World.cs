@@ -41,7 +41,7 @@ public sealed class World : IDisposable
 
     public void Dispose()
     {
-        var errors = UnityEngine.Debug.errors.ToList();
+        var errors = UnityEngine.Debug.logs.Where(l => l.StartsWith("Error: ") || l.StartsWith("Exception: ")).ToList();
         Host.Dispose();
         Assert.Empty(errors);
     }

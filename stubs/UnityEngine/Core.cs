@@ -22,7 +22,6 @@ namespace UnityEngine
         public static implicit operator bool(Object o) => !IsNull(o);
         public override bool Equals(object o) => o is Object u ? this == u : o == null && destroyed;
         public override int GetHashCode() => RuntimeHelpers.GetHashCode(this);
-        public override string ToString() => name;
 
         public static void Destroy(Object obj, float t = 0) { if (obj) PlayerLoop.pendingDestroy.Add(obj); }
         public static void DestroyImmediate(Object obj) => PlayerLoop.DestroyNow(obj);
@@ -105,7 +104,6 @@ namespace UnityEngine
 
         public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
         public T[] GetComponents<T>() => components.OfType<T>().ToArray();
-        public Component GetComponent(Type type) => components.FirstOrDefault(type.IsInstanceOfType);
         public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
         public Component AddComponent(Type type) => AttachComponent(type, true);
 
@@ -205,8 +203,6 @@ namespace UnityEngine
             c.Advance();
             return c;
         }
-
-        public void StopAllCoroutines() => PlayerLoop.coroutines.RemoveAll(c => c.owner == this);
     }
 
     public class YieldInstruction { }

@@ -2,7 +2,6 @@
 // The host sets what the device would: the touches, keys, screen size, platform, paths and network.
 using System;
 using System.Collections.Generic;
-using System.Linq;
 
 namespace UnityEngine
 {
@@ -12,7 +11,7 @@ namespace UnityEngine
         public static float time { get; internal set; }
     }
 
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+    public enum TouchPhase { Began, Moved, Ended }
 
     public struct Touch
     {
@@ -60,8 +59,8 @@ namespace UnityEngine
         public static int height = 1920;
     }
 
-    public enum RuntimePlatform { WindowsEditor, Android, IPhonePlayer }
-    public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
+    public enum RuntimePlatform { Android, IPhonePlayer }
+    public enum NetworkReachability { NotReachable, ReachableViaLocalAreaNetwork }
 
     public static class Application
     {
@@ -91,8 +90,6 @@ namespace UnityEngine
             logs.Add(line);
             logged?.Invoke(line);
         }
-
-        public static IEnumerable<string> errors => logs.Where(l => l.StartsWith("Error: ") || l.StartsWith("Exception: "));
     }
 
     [AttributeUsage(AttributeTargets.Field)]

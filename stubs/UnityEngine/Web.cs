@@ -17,8 +17,6 @@ namespace UnityEngine.Networking
         readonly string url;
         readonly Dictionary<string, string> form;
         public DownloadHandler downloadHandler { get; private set; }
-        public long responseCode { get; private set; }
-        public string error { get; private set; }
 
         UnityWebRequest(string url, DownloadHandler handler, Dictionary<string, string> form = null)
         {
@@ -35,31 +33,29 @@ namespace UnityEngine.Networking
 
         public UnityWebRequestAsyncOperation SendWebRequest()
         {
-            (responseCode, downloadHandler.data, error) = Fetch(url, form);
+            downloadHandler.data = Fetch(url, form);
             downloadHandler.name = url;
             return new UnityWebRequestAsyncOperation();
         }
 
-        internal static (long, byte[], string) Fetch(string url, Dictionary<string, string> form = null)
+        // The response's body; an empty one when the request fails, as Unity's download handler has it.
+        internal static byte[] Fetch(string url, Dictionary<string, string> form = null)
         {
             try
             {
-                if (url.StartsWith("file://")) return (200, File.ReadAllBytes(url.Substring(7)), null);
-                if (Application.internetReachability == NetworkReachability.NotReachable) return (0, new byte[0], "Cannot resolve destination host");
+                if (url.StartsWith("file://")) return File.ReadAllBytes(url.Substring(7));
+                if (Application.internetReachability == NetworkReachability.NotReachable) return new byte[0];
                 var rest = url.Contains("://") ? url.Substring(url.IndexOf("://") + 3) : url;
                 var slash = rest.IndexOf('/');
                 var target = serverAddress.TrimEnd('/') + (slash < 0 ? "/" : rest.Substring(slash));
                 var request = new HttpRequestMessage(form == null ? HttpMethod.Get : HttpMethod.Post, target);
                 if (form != null) request.Content = new FormUrlEncodedContent(form);
                 using (var response = client.Send(request))
-                {
-                    var bytes = response.Content.ReadAsByteArrayAsync().Result;
-                    return ((long)response.StatusCode, bytes, response.IsSuccessStatusCode ? null : "HTTP/1.1 " + (int)response.StatusCode);
-                }
+                    return response.IsSuccessStatusCode ? response.Content.ReadAsByteArrayAsync().Result : new byte[0];
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                return (0, new byte[0], e.Message);
+                return new byte[0];
             }
         }
 
@@ -79,7 +75,7 @@ namespace UnityEngine.Networking
 
     public class DownloadHandlerTexture : DownloadHandler
     {
-        public Texture2D texture => data == null ? null : Texture2D.FromBytes(data, name);
+        public Texture2D texture => data == null || data.Length == 0 ? null : Texture2D.FromBytes(data, name);
     }
 
     public class DownloadHandlerAssetBundle : DownloadHandler
@@ -104,11 +100,10 @@ namespace UnityEngine
         public WWW(string url)
         {
             this.url = url;
-            bytes = Networking.UnityWebRequest.Fetch(url).Item2;
+            bytes = Networking.UnityWebRequest.Fetch(url);
         }
 
         public override bool keepWaiting => false;
-        public bool isDone => true;
 
         // As Unity does, a picture that can't be read gives a small placeholder texture.
         public Texture2D texture => Texture2D.FromBytes(bytes, url) ?? new Texture2D(8, 8) { name = "?" };

@@ -51,11 +51,11 @@ namespace Vuforia
 
     public class DeviceTracker
     {
-        public enum TRACKING_MODE { DEFAULT, POSE_PREDICTION }
+        public enum TRACKING_MODE { DEFAULT }
     }
 
     public class RotationalDeviceTracker : DeviceTracker
     {
-        public enum MODEL_CORRECTION_MODE { NONE, HEAD, HANDHELD }
+        public enum MODEL_CORRECTION_MODE { NONE }
     }
 }
