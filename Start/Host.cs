@@ -74,7 +74,7 @@ namespace Start
                 {
                     case "quit": return false;
                     case "tap": var target = Need(rest); events = () => Tap(target); break;
-                    case "slider": var slider = Need(words[1]).GetComponent<Slider>(); var value = Number(words[2]); events = () => slider.value = value; break;
+                    case "slider": var slider = Need(words[1]).GetComponent<Slider>() ?? throw new ArgumentException("no slider " + words[1]); var value = Number(words[2]); events = () => slider.value = value; break;
                     case "key": Input.keysDown.Add((KeyCode)Enum.Parse(typeof(KeyCode), words[1])); break;
                     case "drag": Drag(Need(words[1]), Number(words[2]), Number(words[3])); return true;
                     case "pinch": Pinch(Number(words[1])); return true;

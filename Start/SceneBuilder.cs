@@ -253,15 +253,12 @@ namespace Start
             manager.GetComponent<CharacterCustomization>().skm = bodyRenderer;
 
             // The prefabs that the scripts load from Resources.
-            var cloth = UI("Cloth", null, typeof(RawImage), typeof(Button), typeof(Commodity_Cloth));
+            var cloth = Prefab("Prefabs/Cloth/Cloth", typeof(RawImage), typeof(Commodity_Cloth));
             cloth.GetComponent<Commodity_Cloth>().btn_Dress = cloth.GetComponent<Button>();
-            Resources.AddPrefab("Prefabs/Cloth/Cloth", cloth);
-            var collect = UI("Collect", null, typeof(Image), typeof(Button), typeof(Commodity_Cloth));
+            var collect = Prefab("Prefabs/Collect/Collect", typeof(Image), typeof(Commodity_Cloth));
             collect.GetComponent<Commodity_Cloth>().btn_Dress = collect.GetComponent<Button>();
-            Resources.AddPrefab("Prefabs/Collect/Collect", collect);
-            var hairItem = UI("hair", null, typeof(Image), typeof(Button), typeof(Hair));
+            var hairItem = Prefab("Prefabs/Hair/hair", typeof(Image), typeof(Hair));
             hairItem.GetComponent<Hair>().btn_Hair = hairItem.GetComponent<Button>();
-            Resources.AddPrefab("Prefabs/Hair/hair", hairItem);
 
             PlayerLoop.EndLoad();
         }
@@ -276,6 +273,13 @@ namespace Start
         static GameObject UI(string name, Transform parent, params Type[] types) => Make(name, parent, types.Prepend(typeof(RectTransform)).ToArray());
 
         static Button Btn(string name, Transform parent) => UI(name, parent, typeof(Image), typeof(Button)).GetComponent<Button>();
+
+        static GameObject Prefab(string path, Type picture, Type script)
+        {
+            var prefab = UI(path.Substring(path.LastIndexOf('/') + 1), null, picture, typeof(Button), script);
+            Resources.AddPrefab(path, prefab);
+            return prefab;
+        }
 
         static GameObject Hidden(GameObject go)
         {

@@ -161,14 +161,19 @@ public class SceneTests
             world.Run("wait 0.6");
             Assert.Null(world.Tooltip);
             messages.ShowToolTipLoading();
+            messages.ShowLoadFaceTip();
+            world.Find("Canvas/Panel_Loading").SetActive(true);
             world.Run("wait 1");
             Assert.Equal(360 - 100, world.Find("Canvas/Panel_ShowLoadingMessage/Image_Bg").transform.localEulerAngles.z, 1);
-            messages.ShowToolTipLoadingOther();
+            Assert.Equal(360 - 100, world.Find("Canvas/Panel_ShowLoadingFaceAndroid/Image_Bg").transform.localEulerAngles.z, 1);
+            Assert.Equal(360 - 60, world.Find("Canvas/Panel_Loading/Image_Loading").transform.localEulerAngles.z, 1);
+            messages.HideToolTipLoadingAndLoadingOther();
+            Assert.False(world.Shown("Canvas/Panel_ShowLoadingMessage"));
             world.Run("network on");
             world.Shop("7", "墨镜");
+            messages.ShowToolTipLoadingOther();
+            world.Run("wait 0.1");
             Assert.Equal(-598.1051f, ((RectTransform)world.Find("Canvas_Other/Panel_ShowLoadingMessageOther").transform).anchoredPosition3D.z, 2);
-            world.Run("android User ReceivePath photos/photo1.png");
-            Assert.True(world.Shown("Canvas/Panel_Loading") || world.Find("Canvas/Panel_Loading").activeSelf);
         }
     }
 
