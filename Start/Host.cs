@@ -188,8 +188,9 @@ namespace Start
         {
             var target = GameObject.Find(objectName);
             if (target == null) { output.WriteLine("(no object " + objectName + " to receive " + method + ")"); return; }
-            var behaviour = target.GetComponents<MonoBehaviour>().FirstOrDefault(b => b.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) != null);
-            var m = behaviour?.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+            var (behaviour, m) = target.GetComponents<MonoBehaviour>()
+                .Select(b => (b, b.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)))
+                .FirstOrDefault(c => c.Item2 != null);
             if (m != null && m.GetParameters().Length > 1)
                 m.Invoke(behaviour, argument.Split((char[])null, StringSplitOptions.RemoveEmptyEntries).Cast<object>().ToArray());
             else

@@ -317,7 +317,7 @@ namespace UnityEngine
         public static void EndLoad()
         {
             loading = false;
-            foreach (var go in objects.Where(g => g.transform.parent == null).ToList()) Activate(go);
+            foreach (var root in Roots) Activate(root.gameObject);
         }
 
         // One frame; the host's input events (touches, clicks, messages from the Android side) come before the Updates.
@@ -326,7 +326,7 @@ namespace UnityEngine
             frameCount++;
             Time.time += Time.deltaTime;
             foreach (var b in Behaviours().Where(b => !b.started).ToList())
-                if (Live(b) && !b.started) { b.started = true; Call(b, "Start"); }
+                if (Live(b)) { b.started = true; Call(b, "Start"); }
             events?.Invoke();
             foreach (var b in Behaviours().ToList()) if (b.started && Live(b)) Call(b, "Update");
             foreach (var c in coroutines.ToList())
