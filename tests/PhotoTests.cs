@@ -77,8 +77,8 @@ public class PhotoTests
             var original = world.Get<Image>(MeiYan + "Img_Preview").sprite;
             world.Run("android WebCam MeiZhuang http://203.0.113.10/photos/photo1.png 255 0 0", "wait 0.2");
             var madeUp = world.Get<Image>(MeiYan + "Img_Preview").sprite;
-            Assert.NotSame(original, madeUp);
             Assert.Equal(400, madeUp.texture.height);
+            Assert.True(FromRed(madeUp.texture) < FromRed(original.texture));
             world.Run("tap " + MeiYan + "Panel_MeiZhuang/Btn_QueDing1");
             Assert.Contains("unityForAndroid(203.0.113.10/uploads/" + World.TestUser + "_KouHong.png)", AndroidJavaObject.calls);
             Assert.True(world.Shown("Canvas/Panel_ShowLoadingFaceAndroid"));
@@ -171,5 +171,13 @@ public class PhotoTests
             Assert.Equal("203.0.113.10/faces/face3d.png", world.Body.materials[0].mainTexture.name);
             Assert.Equal("bodymalldress", world.BodyTexture);
         }
+    }
+
+    // How far the picture's middle pixel is from red.
+    static int FromRed(Texture2D texture)
+    {
+        var image = StbImageSharp.ImageResult.FromMemory(texture.EncodeToPNG(), StbImageSharp.ColorComponents.RedGreenBlue);
+        var i = (image.Height / 2 * image.Width + image.Width / 2) * 3;
+        return 255 - image.Data[i] + image.Data[i + 1] + image.Data[i + 2];
     }
 }

@@ -1,5 +1,6 @@
 // Stand-in for the app's servers (not their code): the user and model server, the shop's make-up and upload
 // services and the mall's list, as one small HTTP server on a loopback port, with the data in data/.
+// Make-up does not find the lips: it moves every pixel of the picture half way toward the colour given.
 // VIP is a paid membership: every user answers vip false; only a test's own call to SetVip changes that.
 using System;
 using System.Collections.Generic;
@@ -88,7 +89,7 @@ namespace Server
             else if (path.StartsWith("/back/sztj/lst/"))
                 json = data["mall"].DeepClone();
             else if (path == "/service/unity/chunse")
-                json = MakeUp(form["url"]);
+                json = MakeUp(form["url"], form["r"], form["g"], form["b"]);
             else if (path == "/service/unity/imageUpload2")
                 json = Upload(form["base64"], form["userid"]);
 
@@ -148,13 +149,21 @@ namespace Server
             return list;
         }
 
-        // The make-up service answers the picture at url as base64; no make-up is applied here.
-        JsonObject MakeUp(string url)
+        // The make-up service answers the picture at url, tinted half way toward (r, g, b), as base64.
+        JsonObject MakeUp(string url, string r, string g, string b)
         {
             var bytes = url == null ? null : File(new Uri(url.Contains("://") ? url : "http://" + url).AbsolutePath);
-            return bytes == null
-                ? new JsonObject { ["code"] = "404", ["messgae"] = "no such picture", ["state"] = "fail" }
-                : new JsonObject { ["code"] = "200", ["messgae"] = "", ["state"] = "success", ["imgurl"] = Convert.ToBase64String(bytes) };
+            StbImageSharp.ImageResult image = null;
+            try { image = StbImageSharp.ImageResult.FromMemory(bytes, StbImageSharp.ColorComponents.RedGreenBlueAlpha); }
+            catch (Exception) { }
+            if (image == null || !byte.TryParse(r, out var red) || !byte.TryParse(g, out var green) || !byte.TryParse(b, out var blue))
+                return new JsonObject { ["code"] = "404", ["messgae"] = "no such picture", ["state"] = "fail" };
+            var colour = new[] { red, green, blue };
+            for (int i = 0; i < image.Data.Length; i++)
+                if (i % 4 < 3) image.Data[i] = (byte)((image.Data[i] + colour[i % 4]) / 2);
+            var stream = new MemoryStream();
+            new StbImageWriteSharp.ImageWriter().WritePng(image.Data, image.Width, image.Height, StbImageWriteSharp.ColorComponents.RedGreenBlueAlpha, stream);
+            return new JsonObject { ["code"] = "200", ["messgae"] = "", ["state"] = "success", ["imgurl"] = Convert.ToBase64String(stream.ToArray()) };
         }
 
         JsonObject Upload(string base64, string userid)
