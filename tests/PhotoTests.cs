@@ -159,10 +159,15 @@ public class PhotoTests
         {
             world.Shop();
             var kept = world.Get<SaveMyFace>("Canvas/Btn_SaveFace").PathForFile("520.png", "yashe");
-            File.WriteAllBytes(kept, new byte[] { 1 });
-            world.Run("android ChangeFace DownLoadTexturesFromHTTP faces/face3d.png", "wait 0.2", "tap Canvas/Btn_SaveFace", "wait 0.2");
+            world.Run("android User ReceivePath photos/photo1.png", "wait 0.2", "tap " + MeiYan + "Panel_Photo/Btn_MeiYan",
+                "android WebCam MeiZhuang http://203.0.113.10/photos/photo1.png 255 0 0", "wait 0.2", "tap " + MeiYan + "Panel_MeiZhuang/Btn_QueDing1",
+                "android ChangeFace DownLoadTexturesFromHTTP faces/face3d.png", "wait 0.2", "tap Canvas/Btn_SaveFace", "wait 0.2");
             Assert.Equal("脸型保存成功", world.SaveTooltip);
             Assert.False(world.Shown("Canvas/Btn_SaveFace"));
+            world.Shop();
+            Assert.Equal("file://" + kept, world.Body.materials[0].mainTexture.name);
+            world.Run("android User ReceivePath photos/photo1.png", "wait 0.2", "tap " + MeiYan + "Panel_Photo/Btn_QueDing",
+                "android ChangeFace DownLoadTexturesFromHTTP faces/face3d.png", "wait 0.2", "tap Canvas/Btn_SaveFace", "wait 0.2");
             Assert.False(File.Exists(kept));
             world.Run("android ChangeFace DownLoadTexturesFromHTTP faces/face2.png", "wait 0.2", "network off", "tap Canvas/Btn_SaveFace");
             Assert.Equal("网络未连接，请检查网络...", world.Tooltip);

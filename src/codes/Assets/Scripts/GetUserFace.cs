@@ -1861,7 +1861,7 @@ public class GetUserFace : SingleMode<GetUserFace>
     private IEnumerator DownLoad_User_Havemodelpictures(string str)
     {
         #region 如果存在就不下载了
-        string path = PathForFile("520.png", "jalrenia");
+        string path = PathForFile("520.png", "yashe");
         if (System.IO.File.Exists(path))
         {
             WWW www = new WWW("file://" + path);

@@ -111,6 +111,7 @@ public class WebCam : SingleMode<WebCam>
         }
         AndroidJavaClass ajc = new AndroidJavaClass("com.rendano.MainActivity"); // 在androidy应用端的获取的代码目录，其下面有个静态变量mActivity  
         AndroidJavaObject jo = ajc.GetStatic<AndroidJavaObject>("mActivity");
+        User.isKouHong = isAlreadyKouHong;
         if (isAlreadyKouHong)
         {
             jo.Call("unityForAndroid", imgKouHongUrl);
