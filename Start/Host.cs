@@ -203,6 +203,12 @@ namespace Start
             var s = new StringBuilder(new string(' ', depth * 2) + go.name + (go.activeSelf ? "" : " [hidden]"));
             if (!(t is RectTransform))
                 s.Append(" pos=" + t.localPosition + " rot=" + t.localEulerAngles + " scale=" + t.localScale);
+            else
+            {
+                // A UI object's place and turn, where they are not zero.
+                if (t.localPosition.ToString() != "(0, 0, 0)") s.Append(" pos=" + t.localPosition);
+                if (t.localEulerAngles.ToString() != "(0, 0, 0)") s.Append(" rot=" + t.localEulerAngles);
+            }
             foreach (var c in go.GetComponents<Component>())
             {
                 switch (c)
@@ -214,6 +220,9 @@ namespace Start
                     case RawImage raw when raw.texture != null: s.Append(" texture=" + raw.texture.name); break;
                     case CanvasGroup group: s.Append(" alpha=" + group.alpha); break;
                     case Canvas canvas: s.Append(" order=" + canvas.sortingOrder); break;
+                    case CanvasScaler scaler: s.Append(" match=" + scaler.matchWidthOrHeight.ToString("0.###", CultureInfo.InvariantCulture)); break;
+                    case Camera camera when camera.enabled: s.Append(" fov=" + camera.fieldOfView.ToString("0.###", CultureInfo.InvariantCulture)); break;
+                    case Skybox sky: s.Append(" sky=" + sky.material.GetFloat("_Rotation").ToString("0.###", CultureInfo.InvariantCulture)); break;
                     case Behaviour b when !b.enabled: s.Append(" [" + b.GetType().Name + " off]"); break;
                     case SkinnedMeshRenderer r:
                         s.Append(" materials=" + string.Join(",", r.materials.Select(m => m.mainTexture?.name ?? "-")));

@@ -1,12 +1,18 @@
-// The start: `dotnet run --project Start`, then one command a line (see Host.Help).
+// The start: `dotnet run --project Start [-- WIDTH HEIGHT]`, then one command a line (see Host.Help).
 using System;
 
 namespace Start
 {
     public static class Program
     {
-        public static void Main()
+        public static void Main(string[] args)
         {
+            // The device's screen, 1080×1920 unless given.
+            if (args.Length == 2)
+            {
+                UnityEngine.Screen.width = int.Parse(args[0]);
+                UnityEngine.Screen.height = int.Parse(args[1]);
+            }
             Console.OutputEncoding = System.Text.Encoding.UTF8;
             using (var host = new Host(Console.Out))
             {
