@@ -41,7 +41,7 @@ public class ChangeFace : SingleMode<ChangeFace>
         SkinnedMeshRenderer mesh = humanbody.GetComponent<SkinnedMeshRenderer>();
         Material[] mat = mesh.materials;
         mat[0].mainTexture = loadloadTexture.texture;
-        SingleMode<User>.Instance.texture2DFace = loadloadTexture.texture;
+        SingleMode<User>.Instance.texture2DFace = mat[0].mainTexture as Texture2D;
         if (SingleMode<GetUserFace>.Instance.c_belongto == 4)
         {
             switch (SingleMode<GetUserFace>.Instance.c_4_belongto)
