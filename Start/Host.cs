@@ -128,6 +128,10 @@ namespace Start
         void Tap(GameObject target)
         {
             if (!target.activeInHierarchy) { output.WriteLine("(" + target.name + " is not shown)"); return; }
+            // As Unity's event system: only a canvas with a GraphicRaycaster passes clicks to its objects.
+            var canvas = target.transform;
+            while (canvas != null && canvas.GetComponent<Canvas>() == null) canvas = canvas.parent;
+            if (canvas == null || canvas.GetComponent<GraphicRaycaster>() == null) { output.WriteLine("(" + target.name + " gets no clicks: its canvas has no GraphicRaycaster)"); return; }
             var data = new PointerEventData(EventSystem.current) { position = ScreenPoint(target) };
             foreach (var handler in target.GetComponents<IPointerClickHandler>()) handler.OnPointerClick(data);
         }

@@ -149,7 +149,7 @@ namespace Start
             var otherMessage = MessagePanel("Panel_ShowMessage", canvasOther.transform);
 
             // The AR canvas.
-            var arCanvas = Hidden(UI("Canvas_AR", null, typeof(Canvas), typeof(UIDrag)));
+            var arCanvas = Hidden(UI("Canvas_AR", null, typeof(Canvas), typeof(GraphicRaycaster), typeof(UIDrag)));
             var panelAR = UI("Panel_AR", arCanvas.transform);
             var backAR = Btn("Back_Btn", panelAR.transform);
             var dingweiBtn = Btn("DingWei_Btn", panelAR.transform);
