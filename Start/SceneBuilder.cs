@@ -13,7 +13,7 @@ namespace Start
     public static class SceneBuilder
     {
         // The body's blend shapes: a ".plus" and ".less" pair a measure, and the shoe-height shape "foot".
-        static readonly string[] measures = { "height", "head", "weight", "bust", "shoulder", "waist", "calf", "thigh", "arm" };
+        static readonly string[] measures = { "height", "head", "weight", "bust", "shoulder", "waist", "calf", "hips", "arm" };
 
         public static void Build()
         {
@@ -87,7 +87,7 @@ namespace Start
             model.addshoulder = model.minusshoulder = "shoulder";
             model.addwaist = model.minuswaist = "waist";
             model.addlegwidth = model.minuslegwidth = "calf";
-            model.addbottock = model.minusbottock = "thigh";
+            model.addbottock = model.minusbottock = "hips";
             model.addlegheight = model.minuslegheight = "arm";
             recover.button = Btn("Btn_Recover", f);
             var reset = Btn("Btn_Reset", f);

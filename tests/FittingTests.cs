@@ -17,6 +17,7 @@ public class FittingTests
             Assert.False(world.Shown("rolewoman/human/hair"));
             Assert.Equal(165, world.Get<Slider>("Canvas/Panel_Figure/Slider_Height").value);
             Assert.Equal(25, world.Shape(world.Body, "height.less"), 3);
+            Assert.Equal(15.38f, world.Shape(world.Body, "hips.plus"), 2);
             Assert.Equal("203.0.113.10/facemall.png", world.Body.materials[0].mainTexture.name);
             Assert.Equal("bodymall", world.BodyTexture);
             var items = world.Find("Canvas/Panel_Right/Content").transform.Cast<Transform>().ToList();
@@ -62,7 +63,9 @@ public class FittingTests
             world.Shop("379", "裙子");
             Assert.Contains("clothuppers379100(Clone)", world.Worn);
             Assert.DoesNotContain("cloth", world.Worn);
-            Assert.Equal(-33.33f, -world.Shape(world.Get<SkinnedMeshRenderer>("rolewoman/human/clothuppers379100(Clone)"), "weight.less"), 2);
+            var uppers = world.Get<SkinnedMeshRenderer>("rolewoman/human/clothuppers379100(Clone)");
+            Assert.Equal(-33.33f, -world.Shape(uppers, "weight.less"), 2);
+            Assert.Equal(15.38f, world.Shape(uppers, "hips.plus"), 2);
             Assert.False(world.Shown("Canvas/Panel_ShowLoadingMessage"));
         }
     }

@@ -79,8 +79,11 @@ public class MatchingTests
             Assert.Equal(0, world.Shape(world.Body, "foot"));
             world.Run("tap Canvas/Panel_Right/Content/379", "wait 0.5");
             var uppers = world.Find("rolewoman/human/clothuppers379100(Clone)");
+            Assert.Equal(15.38f, world.Shape(uppers.GetComponent<SkinnedMeshRenderer>(), "hips.plus"), 2);
             world.Run("tap Canvas/Panel_Right/Content/379", "wait 0.5");
             Assert.Same(uppers, world.Find("rolewoman/human/clothuppers379100(Clone)"));
+            world.Run("tap Canvas/Btn_Menu", "tap Canvas/Panel_Left/Btn_Figure", "slider Canvas/Panel_Figure/Slider_Bottock 100");
+            Assert.Equal(53.85f, world.Shape(uppers.GetComponent<SkinnedMeshRenderer>(), "hips.plus"), 2);
         }
     }
 

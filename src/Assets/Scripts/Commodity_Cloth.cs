@@ -230,11 +230,11 @@ public class Commodity_Cloth : MonoBehaviour
                                 {
                                     if (list[i].EndsWith(".plus"))
                                     {
-                                        sm.SetBlendShapeWeight(mesh.GetBlendShapeIndex(list[i]), SingleMode<CharacterCustomization>.Instance.skm.GetBlendShapeWeight(SingleMode<CharacterCustomization>.Instance.blendShapeDatabase[list[i].TrimEnd(".plus".ToCharArray())].postiveIndex));
+                                        sm.SetBlendShapeWeight(mesh.GetBlendShapeIndex(list[i]), SingleMode<CharacterCustomization>.Instance.skm.GetBlendShapeWeight(SingleMode<CharacterCustomization>.Instance.blendShapeDatabase[list[i].Remove(list[i].Length - ".plus".Length)].postiveIndex));
                                     }
                                     if (list[i].EndsWith(".less"))
                                     {
-                                        sm.SetBlendShapeWeight(mesh.GetBlendShapeIndex(list[i]), SingleMode<CharacterCustomization>.Instance.skm.GetBlendShapeWeight(SingleMode<CharacterCustomization>.Instance.blendShapeDatabase[list[i].TrimEnd(".less".ToCharArray())].negativeIndex));
+                                        sm.SetBlendShapeWeight(mesh.GetBlendShapeIndex(list[i]), SingleMode<CharacterCustomization>.Instance.skm.GetBlendShapeWeight(SingleMode<CharacterCustomization>.Instance.blendShapeDatabase[list[i].Remove(list[i].Length - ".less".Length)].negativeIndex));
                                     }
                                 }
                             }
@@ -334,11 +334,11 @@ public class Commodity_Cloth : MonoBehaviour
                             {
                                 if (list[i].EndsWith(".plus"))
                                 {
-                                    sm.SetBlendShapeWeight(mesh.GetBlendShapeIndex(list[i]), SingleMode<CharacterCustomization>.Instance.skm.GetBlendShapeWeight(SingleMode<CharacterCustomization>.Instance.blendShapeDatabase[list[i].TrimEnd(".plus".ToCharArray())].postiveIndex));
+                                    sm.SetBlendShapeWeight(mesh.GetBlendShapeIndex(list[i]), SingleMode<CharacterCustomization>.Instance.skm.GetBlendShapeWeight(SingleMode<CharacterCustomization>.Instance.blendShapeDatabase[list[i].Remove(list[i].Length - ".plus".Length)].postiveIndex));
                                 }
                                 if (list[i].EndsWith(".less"))
                                 {
-                                    sm.SetBlendShapeWeight(mesh.GetBlendShapeIndex(list[i]), SingleMode<CharacterCustomization>.Instance.skm.GetBlendShapeWeight(SingleMode<CharacterCustomization>.Instance.blendShapeDatabase[list[i].TrimEnd(".less".ToCharArray())].negativeIndex));
+                                    sm.SetBlendShapeWeight(mesh.GetBlendShapeIndex(list[i]), SingleMode<CharacterCustomization>.Instance.skm.GetBlendShapeWeight(SingleMode<CharacterCustomization>.Instance.blendShapeDatabase[list[i].Remove(list[i].Length - ".less".Length)].negativeIndex));
                                 }
                             }
                         }

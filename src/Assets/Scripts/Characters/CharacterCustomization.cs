@@ -24,7 +24,7 @@ public class CharacterCustomization : SingleMode<CharacterCustomization>
         var blendShapeNames = Enumerable.Range(0, mesh.blendShapeCount).Select(x => mesh.GetBlendShapeName(x)).ToList();
         for (int i = 0; i < blendShapeNames.Count; i++)
         {
-            var name = blendShapeNames[i].TrimEnd(suffixMax.ToCharArray()).TrimEnd(suffixMin.ToCharArray()).Trim();
+            var name = (blendShapeNames[i].EndsWith(suffixMax) ? blendShapeNames[i].Remove(blendShapeNames[i].Length - suffixMax.Length) : blendShapeNames[i].EndsWith(suffixMin) ? blendShapeNames[i].Remove(blendShapeNames[i].Length - suffixMin.Length) : blendShapeNames[i]).Trim();
 
             var mirrorName = "";
             var postiveName = string.Empty;
@@ -148,12 +148,12 @@ public class CharacterCustomization : SingleMode<CharacterCustomization>
                         {
                             if (tempNames[i].EndsWith(".plus"))
                             {
-                                verTemp.SetBlendShapeWeight(tempMesh.GetBlendShapeIndex(tempNames[i]), skm.GetBlendShapeWeight(blendShapeDatabase[tempNames[i].TrimEnd(".plus".ToCharArray())].postiveIndex));
+                                verTemp.SetBlendShapeWeight(tempMesh.GetBlendShapeIndex(tempNames[i]), skm.GetBlendShapeWeight(blendShapeDatabase[tempNames[i].Remove(tempNames[i].Length - ".plus".Length)].postiveIndex));
 
                             }
                             if (tempNames[i].EndsWith(".less"))
                             {
-                                verTemp.SetBlendShapeWeight(tempMesh.GetBlendShapeIndex(tempNames[i]), skm.GetBlendShapeWeight(blendShapeDatabase[tempNames[i].TrimEnd(".less".ToCharArray())].negativeIndex));
+                                verTemp.SetBlendShapeWeight(tempMesh.GetBlendShapeIndex(tempNames[i]), skm.GetBlendShapeWeight(blendShapeDatabase[tempNames[i].Remove(tempNames[i].Length - ".less".Length)].negativeIndex));
 
                             }
                         }

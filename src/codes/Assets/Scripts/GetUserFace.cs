@@ -838,7 +838,7 @@ public class GetUserFace : SingleMode<GetUserFace>
                                         skinnedMeshRenderer.SetBlendShapeWeight(
                                             mesh.GetBlendShapeIndex(blendShapeNames[j]),
                                             SingleMode<CharacterCustomization>.Instance.skm.GetBlendShapeWeight(
-                                                SingleMode<CharacterCustomization>.Instance.blendShapeDatabase[blendShapeNames[j].TrimEnd(".plus".ToCharArray())].postiveIndex)
+                                                SingleMode<CharacterCustomization>.Instance.blendShapeDatabase[blendShapeNames[j].Remove(blendShapeNames[j].Length - ".plus".Length)].postiveIndex)
                                         );
                                     }
                                     if (blendShapeNames[j].EndsWith(".less"))
@@ -846,7 +846,7 @@ public class GetUserFace : SingleMode<GetUserFace>
                                         skinnedMeshRenderer.SetBlendShapeWeight(
                                             mesh.GetBlendShapeIndex(blendShapeNames[j]),
                                             SingleMode<CharacterCustomization>.Instance.skm.GetBlendShapeWeight(
-                                                SingleMode<CharacterCustomization>.Instance.blendShapeDatabase[blendShapeNames[j].TrimEnd(".less".ToCharArray())].negativeIndex)
+                                                SingleMode<CharacterCustomization>.Instance.blendShapeDatabase[blendShapeNames[j].Remove(blendShapeNames[j].Length - ".less".Length)].negativeIndex)
                                         );
                                     }
                                 }
@@ -965,7 +965,7 @@ public class GetUserFace : SingleMode<GetUserFace>
                                     skinnedMeshRenderer.SetBlendShapeWeight(
                                         mesh.GetBlendShapeIndex(blendShapeNames[j]),
                                         SingleMode<CharacterCustomization>.Instance.skm.GetBlendShapeWeight(
-                                            SingleMode<CharacterCustomization>.Instance.blendShapeDatabase[blendShapeNames[j].TrimEnd(".plus".ToCharArray())].postiveIndex)
+                                            SingleMode<CharacterCustomization>.Instance.blendShapeDatabase[blendShapeNames[j].Remove(blendShapeNames[j].Length - ".plus".Length)].postiveIndex)
                                     );
                                 }
                                 if (blendShapeNames[j].EndsWith(".less"))
@@ -973,7 +973,7 @@ public class GetUserFace : SingleMode<GetUserFace>
                                     skinnedMeshRenderer.SetBlendShapeWeight(
                                         mesh.GetBlendShapeIndex(blendShapeNames[j]),
                                         SingleMode<CharacterCustomization>.Instance.skm.GetBlendShapeWeight(
-                                            SingleMode<CharacterCustomization>.Instance.blendShapeDatabase[blendShapeNames[j].TrimEnd(".less".ToCharArray())].negativeIndex)
+                                            SingleMode<CharacterCustomization>.Instance.blendShapeDatabase[blendShapeNames[j].Remove(blendShapeNames[j].Length - ".less".Length)].negativeIndex)
                                     );
                                 }
                             }
