@@ -43,6 +43,10 @@ public class FigureTests
             world.Run("tap Canvas/Panel_Left/Btn_Figure", "network off", "tap " + Figure + "Btn_Save");
             Assert.Equal("网络未连接，请检查网络...", world.Tooltip);
             Assert.True(world.Shown("Canvas/Panel_Figure"));
+            // The server can't be reached.
+            world.ServerUp(false);
+            world.Run("network on", "wait 2", "tap " + Figure + "Btn_Save", "wait 0.2");
+            Assert.Equal("身材保存失败", world.SaveTooltip);
         }
     }
 

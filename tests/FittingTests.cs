@@ -67,6 +67,17 @@ public class FittingTests
             Assert.Equal(-33.33f, -world.Shape(uppers, "weight.less"), 2);
             Assert.Equal(15.38f, world.Shape(uppers, "hips.plus"), 2);
             Assert.False(world.Shown("Canvas/Panel_ShowLoadingMessage"));
+            // A tap on the right panel a frame after the shop's download began: each download keeps its own request.
+            world.Run("android GetUserFace GetDressupUrlByCommodityID " + World.TestUser + "&382&裤子", "wait 0.066", "tap Canvas/Panel_Right/Content/66", "wait 1");
+            Assert.Contains("clothbottoms382101(Clone)", world.Worn);
+            Assert.Contains("shoeslow66105(Clone)", world.Worn);
+            // The network drops as the model downloads: the loading is hidden, and the next message downloads it.
+            world.Run("android GetUserFace GetDressupUrlByCommodityID " + World.TestUser + "&78&高筒鞋", "wait 0.033", "network off", "wait 0.5");
+            Assert.Equal("网络未连接，请检查网络...", world.Tooltip);
+            Assert.False(world.Shown("Canvas/Panel_ShowLoadingMessage"));
+            world.Run("network on");
+            world.Shop("78", "高筒鞋");
+            Assert.Contains("shoeshigh78107(Clone)", world.Worn);
         }
     }
 
@@ -125,6 +136,18 @@ public class FittingTests
             world.Run("tap Canvas/Panel_Right/Content/382", "wait 0.5");
             Assert.Contains("clothbottoms382101(Clone)", world.Worn);
             Assert.False(world.Shown("Canvas/Panel_ShowLoadingMessage"));
+            // Two items tapped a frame apart: each download keeps its own request.
+            world.Run("tap Canvas/Panel_Right/Content/379", "tap Canvas/Panel_Right/Content/66", "wait 0.5");
+            Assert.Contains("clothuppers379100(Clone)", world.Worn);
+            Assert.Contains("shoeslow66105(Clone)", world.Worn);
+            // The server can't be reached: the loading is hidden, and the next tap downloads the item.
+            world.ServerUp(false);
+            world.Run("tap Canvas/Panel_Right/Content/79", "wait 0.5");
+            Assert.Equal("网络未连接，请检查网络...", world.Tooltip);
+            Assert.False(world.Shown("Canvas/Panel_ShowLoadingMessage"));
+            world.ServerUp(true);
+            world.Run("tap Canvas/Panel_Right/Content/79", "wait 0.5");
+            Assert.Contains("bag79108(Clone)", world.Worn);
         }
     }
 

@@ -69,7 +69,15 @@ public class HairAndCollectionTests
     {
         using (var world = new World())
         {
+            // The server can't be reached: the list and the save fail, and the next opening loads the list.
+            world.ServerUp(false);
             world.Run("tap Canvas/Btn_Menu", "tap Canvas/Panel_Left/Btn_Hair", "wait 0.5", "tap Canvas/Btn_SaveModel", "wait 0.2");
+            Assert.Equal("网络未连接，请检查网络...", world.Tooltip);
+            Assert.Equal("发型保存失败", world.SaveTooltip);
+            world.ServerUp(true);
+            world.Run("tap Canvas/Panel_Left/Btn_Hair", "tap Canvas/Panel_Left/Btn_Hair", "wait 0.5");
+            Assert.Equal(3, world.Find("Canvas/Panel_Dressing/HairScrollView/Content").transform.childCount);
+            world.Run("wait 2", "tap Canvas/Btn_SaveModel", "wait 0.2");
             Assert.Equal("发型保存失败", world.SaveTooltip);
             Assert.False(world.Shown("Canvas/Btn_SaveModel"));
         }
@@ -82,7 +90,10 @@ public class HairAndCollectionTests
         using (var world = new World())
         {
             world.Shop();
-            world.Run("tap Canvas/Btn_Menu", "tap Canvas/Panel_Left/Btn_Collect", "wait 0.5");
+            // Without the network the list fails, and the next opening loads it.
+            world.Run("network off", "tap Canvas/Btn_Menu", "tap Canvas/Panel_Left/Btn_Collect", "wait 0.5");
+            Assert.Equal("网络未连接，请检查网络...", world.Tooltip);
+            world.Run("network on", "tap Canvas/Panel_Left/Btn_Collect", "tap Canvas/Panel_Left/Btn_Collect", "wait 0.5");
             var items = world.Find("Canvas/Panel_Collect/Content").transform.Cast<Transform>().ToList();
             Assert.Equal(new[] { "382", "17" }, items.Select(t => t.name));
             var item = items[0].GetComponent<Commodity_Cloth>();

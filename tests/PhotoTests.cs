@@ -61,6 +61,11 @@ public class PhotoTests
             Assert.Equal(270, world.Find("Canvas/Panel_ShowMessage").transform.localPosition.y);
             Assert.False(world.Shown("Canvas/Panel_Loading"));
             Assert.False(world.Shown("Canvas/Panel_MeiYan"));
+            // The photo can't be downloaded.
+            world.Run("wait 2", "network off", "android User ReceivePath photos/photo1.png", "wait 0.2");
+            Assert.Equal("拍照失败,请重新拍照", world.Tooltip);
+            Assert.False(world.Shown("Canvas/Panel_Loading"));
+            Assert.False(world.Shown("Canvas/Panel_MeiYan"));
         }
     }
 
@@ -114,6 +119,9 @@ public class PhotoTests
             world.Shop();
             world.Run("android User ReceivePath photos/photo1.png", "wait 0.2", "android WebCam MeiZhuang http://203.0.113.10/photos/none.png 255 0 0", "wait 0.2");
             Assert.Equal("美妆失败，请重新试妆", world.Tooltip);
+            world.ServerUp(false);
+            world.Run("wait 2", "android WebCam MeiZhuang http://203.0.113.10/photos/photo1.png 255 0 0", "wait 0.2");
+            Assert.Equal("美妆失败，请重新试妆", world.Tooltip);
             world.Run("network off", "tap " + MeiYan + "Panel_Photo/Btn_QueDing");
             Assert.Equal("网络未连接，请检查网络...", world.Tooltip);
             Assert.DoesNotContain(AndroidJavaObject.calls, c => c.StartsWith("unityForAndroid"));
@@ -148,6 +156,11 @@ public class PhotoTests
             world.Run("android ChangeFace DownLoadTexturesFromHTTP");
             Assert.Equal("三维重建失败,请重新拍照", world.Tooltip);
             Assert.False(world.Shown("Canvas/Panel_ShowLoadingFaceAndroid"));
+            // The face can't be downloaded: the body keeps its face.
+            world.Run("wait 2", "network off", "android ChangeFace DownLoadTexturesFromHTTP faces/face2.png", "wait 0.2");
+            Assert.Equal("三维重建失败,请重新拍照", world.Tooltip);
+            Assert.Equal("203.0.113.10/faces/face3d.png", world.Body.materials[0].mainTexture.name);
+            Assert.Equal("203.0.113.10/faces/face3d.png", world.Get<User>("User").url);
         }
     }
 
@@ -171,7 +184,11 @@ public class PhotoTests
             Assert.False(File.Exists(kept));
             world.Run("android ChangeFace DownLoadTexturesFromHTTP faces/face2.png", "wait 0.2", "network off", "tap Canvas/Btn_SaveFace");
             Assert.Equal("网络未连接，请检查网络...", world.Tooltip);
-            world.Run("network on");
+            world.ServerUp(false);
+            world.Run("network on", "tap Canvas/Btn_SaveFace", "wait 0.2");
+            Assert.Equal("脸型保存失败", world.SaveTooltip);
+            Assert.False(world.Shown("Canvas/Btn_SaveFace"));
+            world.ServerUp(true);
             world.Shop();
             Assert.Equal("203.0.113.10/faces/face3d.png", world.Body.materials[0].mainTexture.name);
             Assert.Equal("bodymalldress", world.BodyTexture);

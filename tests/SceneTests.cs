@@ -28,11 +28,18 @@ public class SceneTests
         using (var world = new World())
         {
             world.Shop("7", "墨镜");
+            // The same accessory again keeps its model whole, as often as it comes.
+            world.Shop("7", "墨镜");
+            Assert.True(world.Get<SkinnedMeshRenderer>("other/goods7111(Clone)").sharedMesh);
+            world.Shop("7", "墨镜");
             world.Run("tap Canvas_Other/Btn_Back");
             Assert.Equal(0, world.Find("other").transform.childCount);
             Assert.DoesNotContain(7111L, world.Get<User>("User").c_idTocc_id.Keys);
             Assert.Contains("Exit(true)", AndroidJavaObject.calls);
             Assert.False(world.Get<Button>("Canvas_Other/Btn_Back").interactable);
+            // Back in the shop, the same accessory is downloaded again.
+            world.Shop("7", "墨镜");
+            Assert.True(world.Get<SkinnedMeshRenderer>("other/goods7111(Clone)").sharedMesh);
         }
     }
 

@@ -20,6 +20,9 @@ public sealed class World : IDisposable
         if (vip) Host.Server.SetVip(TestUser, true);
     }
 
+    // The server stand-in can't be reached (nothing answers on port 1 of this machine), or can again.
+    public void ServerUp(bool up) => UnityEngine.Networking.UnityWebRequest.serverAddress = up ? Host.Server.Address : "http://127.0.0.1:1/";
+
     public void Run(params string[] lines)
     {
         foreach (var line in lines) Host.Run(line);

@@ -170,7 +170,6 @@ namespace UnityEngine
     {
         readonly Dictionary<string, string[]> entries = new Dictionary<string, string[]>();
         readonly Dictionary<string, GameObject> loaded = new Dictionary<string, GameObject>();
-        bool unloaded;
 
         internal static AssetBundle FromText(string text, string name)
         {
@@ -182,7 +181,7 @@ namespace UnityEngine
 
         public T LoadAsset<T>(string name) where T : Object
         {
-            if (unloaded || !entries.TryGetValue(name, out var shapes))
+            if (destroyed || !entries.TryGetValue(name, out var shapes))
             {
                 Debug.LogError("AssetBundle " + this.name + " has no asset " + name);
                 return null;
@@ -201,10 +200,14 @@ namespace UnityEngine
             return model as T;
         }
 
+        // As Unity: the bundle is destroyed (equals null; a second Unload throws), and with true so are its loaded
+        // models and their meshes, which the instances made from them share.
         public void Unload(bool unloadAllLoadedObjects)
         {
-            unloaded = true;
-            if (unloadAllLoadedObjects) foreach (var model in loaded.Values) model.destroyed = true;
+            if (destroyed) throw new NullReferenceException("The AssetBundle has been unloaded.");
+            destroyed = true;
+            if (unloadAllLoadedObjects)
+                foreach (var model in loaded.Values) model.destroyed = model.GetComponent<SkinnedMeshRenderer>().sharedMesh.destroyed = true;
         }
     }
 
@@ -212,6 +215,7 @@ namespace UnityEngine
     {
         public static T FromJson<T>(string json)
         {
+            if (string.IsNullOrEmpty(json)) return default;
             try
             {
                 using (var doc = JsonDocument.Parse(json))

@@ -17,6 +17,7 @@ namespace UnityEngine.Networking
         readonly string url;
         readonly Dictionary<string, string> form;
         public DownloadHandler downloadHandler { get; private set; }
+        public string error { get; private set; }
 
         UnityWebRequest(string url, DownloadHandler handler, Dictionary<string, string> form = null)
         {
@@ -33,17 +34,19 @@ namespace UnityEngine.Networking
 
         public UnityWebRequestAsyncOperation SendWebRequest()
         {
-            downloadHandler.data = Fetch(url, form);
+            downloadHandler.data = Fetch(url, out var failure, form);
+            error = failure;
             downloadHandler.name = url;
             return new UnityWebRequestAsyncOperation();
         }
 
-        // The response's body; an empty one when the request fails, as Unity's download handler has it.
-        internal static byte[] Fetch(string url, Dictionary<string, string> form = null)
+        // The response's body; an empty one when the request fails, as Unity's download handler has it, and the error.
+        internal static byte[] Fetch(string url, out string error, Dictionary<string, string> form = null)
         {
+            error = "Cannot connect to destination host";
             try
             {
-                if (url.StartsWith("file://")) return File.ReadAllBytes(url.Substring(7));
+                if (url.StartsWith("file://")) { error = null; return File.ReadAllBytes(url.Substring(7)); }
                 if (Application.internetReachability == NetworkReachability.NotReachable) return new byte[0];
                 var rest = url.Contains("://") ? url.Substring(url.IndexOf("://") + 3) : url;
                 var slash = rest.IndexOf('/');
@@ -51,7 +54,10 @@ namespace UnityEngine.Networking
                 var request = new HttpRequestMessage(form == null ? HttpMethod.Get : HttpMethod.Post, target);
                 if (form != null) request.Content = new FormUrlEncodedContent(form);
                 using (var response = client.Send(request))
+                {
+                    error = response.IsSuccessStatusCode ? null : "HTTP/1.1 " + (int)response.StatusCode + " " + response.ReasonPhrase;
                     return response.IsSuccessStatusCode ? response.Content.ReadAsByteArrayAsync().Result : new byte[0];
+                }
             }
             catch (Exception)
             {
@@ -96,11 +102,13 @@ namespace UnityEngine
     {
         readonly byte[] bytes;
         readonly string url;
+        public string error { get; }
 
         public WWW(string url)
         {
             this.url = url;
-            bytes = Networking.UnityWebRequest.Fetch(url);
+            bytes = Networking.UnityWebRequest.Fetch(url, out var failure);
+            error = failure;
         }
 
         public override bool keepWaiting => false;

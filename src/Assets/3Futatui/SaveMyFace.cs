@@ -87,10 +87,10 @@ public class SaveMyFace : MonoBehaviour
         yield return uwr.SendWebRequest();
 		//读取脸型保存结果
         string jsonData = uwr.downloadHandler.text;
-        UpdateInformationResult updateInformationResult = JsonUtility.FromJson<UpdateInformationResult>(jsonData);
+        UpdateInformationResult updateInformationResult = string.IsNullOrEmpty(uwr.error) ? JsonUtility.FromJson<UpdateInformationResult>(jsonData) : null;
 
 		//成功
-		if (updateInformationResult.result)
+		if (updateInformationResult != null && updateInformationResult.result)
 		{
 			SingleMode<ShowEveryMessage>.Instance.ShowModelToolTip("脸型保存成功");
 			//关闭自己，可以实现自己只存储一次。这样也就失效（解决保存按钮点被按的显示问题）

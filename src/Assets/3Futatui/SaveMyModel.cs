@@ -28,9 +28,9 @@ public class SaveMyModel : MonoBehaviour
         yield return uwr.SendWebRequest();
 
         string jsonData = uwr.downloadHandler.text;
-        UpdateHairInformationResult updateInformationResult = JsonUtility.FromJson<UpdateHairInformationResult>(jsonData);
+        UpdateHairInformationResult updateInformationResult = string.IsNullOrEmpty(uwr.error) ? JsonUtility.FromJson<UpdateHairInformationResult>(jsonData) : null;
 
-        if (updateInformationResult.result)
+        if (updateInformationResult != null && updateInformationResult.result)
         {
             buttonSave.gameObject.SetActive(false);
 

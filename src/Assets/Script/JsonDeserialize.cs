@@ -81,7 +81,7 @@ public class Landmark
     public Nose_tip nose_tip;
     public Nose_left_contour1 nose_left_contour1;
     public Nose_left_contour2 nose_left_contour2;
-    public Nose_left_contour3 nose_Left_Contour3;
+    public Nose_left_contour3 nose_left_contour3;
     public Nose_left_contour4 nose_left_contour4;
     public Nose_left_contour5 nose_left_contour5;
     public Nose_middle_contour nose_middle_contour;
@@ -121,7 +121,7 @@ public class Landmark
     public Mouth_upper_lip_right_contour1 mouth_upper_lip_right_contour1;
     public Mouth_upper_lip_right_contour2 mouth_upper_lip_right_contour2;
     public Mouth_upper_lip_right_contour3 mouth_upper_lip_right_contour3;
-    public Mouth_upper_lip_right_contour4 Mouth_upper_lip_right_contour4;
+    public Mouth_upper_lip_right_contour4 mouth_upper_lip_right_contour4;
     public Mouth_upper_lip_top mouth_upper_lip_top;
     public Mouth_upper_lip_bottom mouth_upper_lip_bottom;
     public Mouth_lower_lip_right_contour1 mouth_lower_lip_right_contour1;
@@ -152,7 +152,7 @@ public class Attributes
     public Age age;
     public Eyestatus eyestatus;
     public Glass glass;
-    public Headpos headpos;
+    public Headpos headpose;
     public Blur blur;
     public Smile smile;
     public Facequality facequality;
@@ -168,6 +168,7 @@ public class Face_Rectangle
     public double height;
 }
 
+[System.Serializable]
 public class Emotion
 {
     public double sadness;
@@ -179,18 +180,25 @@ public class Emotion
     public double happiness;
 }
 
+[System.Serializable]
 public class Gender
 {
     public string value;
 }
 
+[System.Serializable]
 public class Age
 {
     public int value;
 }
 
+[System.Serializable]
 public class Eyestatus
 {
+    public Left_eye_status left_eye_status;
+    public Right_eye_status right_eye_status;
+
+    [System.Serializable]
     public class Left_eye_status
     {
         public double normal_glass_eye_open;
@@ -201,6 +209,7 @@ public class Eyestatus
         public double dark_glasses;
     }
 
+    [System.Serializable]
     public class Right_eye_status
     {
         public double normal_glass_eye_open;
@@ -212,11 +221,13 @@ public class Eyestatus
     }
 }
 
+[System.Serializable]
 public class Glass
 {
     public string value; 
 }
 
+[System.Serializable]
 public class Headpos
 {
     public double yaw_angle;
@@ -224,20 +235,28 @@ public class Headpos
     public double roll_angle;
 }
 
+[System.Serializable]
 public class Blur
 {
+    public Blurness blurness;
+    public Motionblur motionblur;
+    public Gaussianblur gaussianblur;
+
+    [System.Serializable]
     public class Blurness
     {
         public double threshold;
         public double value;
     }
 
+    [System.Serializable]
     public class Motionblur
     {
         public double threshold;
         public double value;
     }
 
+    [System.Serializable]
     public class Gaussianblur
     {
         public double threshold;
@@ -245,18 +264,21 @@ public class Blur
     }
 }
 
+[System.Serializable]
 public class Smile
 {
     public double threshold;
     public double value;
 }
 
+[System.Serializable]
 public class Facequality
 {
     public double threshold;
     public double value;
 }
 
+[System.Serializable]
 public class Ethnicity
 {
     public double value;
@@ -858,12 +880,14 @@ public class Left_eyebrow_lower_right_corner
     public double y;
 }
 
+[System.Serializable]
 public class Right_eyebrow_upper_left_corner
 {
     public double x;
     public double y;
 }
 
+[System.Serializable]
 public class Right_eyebrow_lower_left_corner
 {
     public double x;
@@ -877,6 +901,7 @@ public class Nose_bridge1
     public double y;
 }
 
+[System.Serializable]
 public class Nose_bridge2
 {
     public double x;

@@ -68,7 +68,7 @@ public class Commodity_Cloth : MonoBehaviour
         {
             SingleMode<ShowEveryMessage>.Instance.ShowToolTipLoading();
         }
-        if (c_belongto == 11 && SingleMode<GetUserFace>.Instance.tempc_id_g_id == c_id_c_g_id.ToString())
+        if (c_belongto == 11 && SingleMode<GetUserFace>.Instance.tempc_id_g_id == c_id_c_g_id.ToString() && SingleMode<GetUserFace>.Instance.ab != null && !SingleMode<User>.Instance.commodityXianIDs.Contains(c_id_c_g_id))
         {
             SingleMode<GetUserFace>.Instance.ab.Unload(true);
         }
@@ -85,11 +85,19 @@ public class Commodity_Cloth : MonoBehaviour
         {
             SingleMode<User>.Instance.commodityXianIDs.Add(c_id_c_g_id);
 
-            SingleMode<User>.Instance.uwr = UnityEngine.Networking.UnityWebRequest.GetAssetBundle(dressURL);
-            yield return SingleMode<User>.Instance.uwr.SendWebRequest();
-            SingleMode<GetUserFace>.Instance.ab = (SingleMode<User>.Instance.uwr.downloadHandler as UnityEngine.Networking.DownloadHandlerAssetBundle).assetBundle;
+            var uwr = SingleMode<User>.Instance.uwr = UnityEngine.Networking.UnityWebRequest.GetAssetBundle(dressURL);
+            yield return uwr.SendWebRequest();
+            SingleMode<GetUserFace>.Instance.ab = (uwr.downloadHandler as UnityEngine.Networking.DownloadHandlerAssetBundle).assetBundle;
             //释放资源
-            SingleMode<User>.Instance.uwr.Dispose();
+            uwr.Dispose();
+            //下载失败：可以重新下载
+            if (SingleMode<GetUserFace>.Instance.ab == null)
+            {
+                SingleMode<User>.Instance.commodityXianIDs.Remove(c_id_c_g_id);
+                SingleMode<ShowEveryMessage>.Instance.HideToolTipLoadingAndLoadingOther();
+                SingleMode<ShowEveryMessage>.Instance.ShowToolTip();
+                yield break;
+            }
             switch (c_belongto)
             {
                 case 1:

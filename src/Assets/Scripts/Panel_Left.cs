@@ -279,6 +279,13 @@ public class Panel_Left : SingleMode<Panel_Left>
     {
         var uwr = UnityWebRequest.Get("http://shop.example:5002/u3d/focusoncommodities/list2/" + SingleMode<User>.Instance.selfID);
         yield return uwr.SendWebRequest();
+        //加载失败：下次打开重新加载
+        if (!string.IsNullOrEmpty(uwr.error))
+        {
+            isCollectLoading = false;
+            SingleMode<ShowEveryMessage>.Instance.ShowToolTip();
+            yield break;
+        }
         Collect haif = JsonUtility.FromJson<Collect>(uwr.downloadHandler.text);
         for (int i = 0; i < haif.ret.Length; i++)
         {
@@ -312,6 +319,13 @@ public class Panel_Left : SingleMode<Panel_Left>
         isHairLoading = true;
         var uwr = UnityWebRequest.Get("http://203.0.113.10:5002/u3d/hairstyle/list");
         yield return uwr.SendWebRequest();
+        //加载失败：下次打开重新加载
+        if (!string.IsNullOrEmpty(uwr.error))
+        {
+            isHairLoading = false;
+            SingleMode<ShowEveryMessage>.Instance.ShowToolTip();
+            yield break;
+        }
         Hais hais = JsonUtility.FromJson<Hais>(uwr.downloadHandler.text);
         for (int i = 0; i < hais.hais.Length; i++)
         {

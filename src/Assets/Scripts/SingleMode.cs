@@ -47,7 +47,7 @@ public class SingleMode<T> : MonoBehaviour where T : MonoBehaviour
         }
     }
 
-    public void OnDestroy()
+    public void OnApplicationQuit()
     {
         applicationIsQuitting = true;
     }

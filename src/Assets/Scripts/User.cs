@@ -144,9 +144,9 @@ public class User: SingleMode<User>
 
         yield return uwr.SendWebRequest();
 
-        UpdateModelInformationResult updateModelInformationResult = JsonUtility.FromJson<UpdateModelInformationResult>(uwr.downloadHandler.text);
+        UpdateModelInformationResult updateModelInformationResult = string.IsNullOrEmpty(uwr.error) ? JsonUtility.FromJson<UpdateModelInformationResult>(uwr.downloadHandler.text) : null;
 
-        if (updateModelInformationResult.result)
+        if (updateModelInformationResult != null && updateModelInformationResult.result)
         {
             SingleMode<ShowEveryMessage>.Instance.ShowModelToolTip("身材保存成功");
         }

@@ -657,7 +657,7 @@ public class GetUserFace : SingleMode<GetUserFace>
             SingleMode<ShowEveryMessage>.Instance.ShowToolTipLoadingOther();
         }
 
-        if (c_belongto == 11 && tempc_id_g_id == c_id_c_g_id.ToString())
+        if (c_belongto == 11 && tempc_id_g_id == c_id_c_g_id.ToString() && ab != null && !SingleMode<User>.Instance.commodityXianIDs.Contains(c_id_c_g_id))
         {
             //防止配件不会重新下载
             ab.Unload(true);
@@ -679,10 +679,18 @@ public class GetUserFace : SingleMode<GetUserFace>
         if (!SingleMode<User>.Instance.commodityXianIDs.Contains(c_id_c_g_id))
         {
             SingleMode<User>.Instance.commodityXianIDs.Add(c_id_c_g_id);
-            SingleMode<User>.Instance.uwr = UnityWebRequest.GetAssetBundle(dressURL);
-            yield return SingleMode<User>.Instance.uwr.SendWebRequest();
-            ab = (SingleMode<User>.Instance.uwr.downloadHandler as DownloadHandlerAssetBundle).assetBundle;
-            SingleMode<User>.Instance.uwr.Dispose();
+            UnityWebRequest uwr = SingleMode<User>.Instance.uwr = UnityWebRequest.GetAssetBundle(dressURL);
+            yield return uwr.SendWebRequest();
+            ab = (uwr.downloadHandler as DownloadHandlerAssetBundle).assetBundle;
+            uwr.Dispose();
+            //下载失败：可以重新下载
+            if (ab == null)
+            {
+                SingleMode<User>.Instance.commodityXianIDs.Remove(c_id_c_g_id);
+                SingleMode<ShowEveryMessage>.Instance.HideToolTipLoadingAndLoadingOther();
+                SingleMode<ShowEveryMessage>.Instance.ShowToolTip();
+                yield break;
+            }
 
             switch (c_belongto)
             {

@@ -37,6 +37,13 @@ public class ChangeFace : SingleMode<ChangeFace>
         SingleMode<User>.Instance.texture2DFace = null;
         WWW loadloadTexture = new WWW("203.0.113.10/" + faceUrl + "");
         yield return loadloadTexture;
+        //下载失败
+        if (!string.IsNullOrEmpty(loadloadTexture.error))
+        {
+            SingleMode<ShowEveryMessage>.Instance.ShowToolTip("三维重建失败,请重新拍照",false);
+            SingleMode<ShowEveryMessage>.Instance.loadFacePanel_Android.SetActive(false);
+            yield break;
+        }
 
         SkinnedMeshRenderer mesh = humanbody.GetComponent<SkinnedMeshRenderer>();
         Material[] mat = mesh.materials;

@@ -61,6 +61,13 @@ public class WebCam : SingleMode<WebCam>
         UnityWebRequest uwrOrigion = UnityWebRequestTexture.GetTexture(origionUrl);
         yield return uwrOrigion.SendWebRequest();
         Texture2D t2D2Origion = (uwrOrigion.downloadHandler as DownloadHandlerTexture).texture as Texture2D;
+        //下载失败
+        if (t2D2Origion == null)
+        {
+            SingleMode<ShowEveryMessage>.Instance.ShowToolTip("拍照失败,请重新拍照", true);
+            SingleMode<User>.Instance.panel_ShowLoadingFace.SetActive(false);
+            yield break;
+        }
         img_Preview.gameObject.SetActive(true);
         originTexture = t2D2Origion;
         canvasWidth = canvas.GetComponent<RectTransform>().rect.width;
@@ -190,8 +197,8 @@ public class WebCam : SingleMode<WebCam>
     {
         UnityWebRequest uwr = UnityWebRequest.Post("http://shop.example:8061/service/unity/chunse", keyValues);
         yield return uwr.SendWebRequest();
-        MeiYanFace meiYanFace = JsonUtility.FromJson<MeiYanFace>(uwr.downloadHandler.text);
-        if (meiYanFace.state == "success")
+        MeiYanFace meiYanFace = string.IsNullOrEmpty(uwr.error) ? JsonUtility.FromJson<MeiYanFace>(uwr.downloadHandler.text) : null;
+        if (meiYanFace != null && meiYanFace.state == "success")
         {
             tex2DNull = new Texture2D(originTexture.width, originTexture.height);
             byte[] imageBytes = Convert.FromBase64String(meiYanFace.imgurl);
@@ -362,7 +369,7 @@ public class MeiYanFace
 
     public string imgurl;
 }
-[SerializeField]
+[System.Serializable]
 public class ImgJson
 {
     public int ret;
@@ -371,7 +378,7 @@ public class ImgJson
 
     public Img data;
 }
-[SerializeField]
+[System.Serializable]
 public class Img
 {
     public String image;
