@@ -35,10 +35,10 @@ public class ChangeFace : SingleMode<ChangeFace>
     IEnumerator DownloadBase64(string faceUrl)
     {
         SingleMode<User>.Instance.texture2DFace = null;
-        WWW loadloadTexture = new WWW("203.0.113.10/" + faceUrl + "");
-        yield return loadloadTexture;
+        WWW loadTexture = new WWW("203.0.113.10/" + faceUrl + "");
+        yield return loadTexture;
         //下载失败
-        if (!string.IsNullOrEmpty(loadloadTexture.error))
+        if (!string.IsNullOrEmpty(loadTexture.error))
         {
             SingleMode<ShowEveryMessage>.Instance.ShowToolTip("三维重建失败,请重新拍照",false);
             SingleMode<ShowEveryMessage>.Instance.loadFacePanel_Android.SetActive(false);
@@ -47,7 +47,7 @@ public class ChangeFace : SingleMode<ChangeFace>
 
         SkinnedMeshRenderer mesh = humanbody.GetComponent<SkinnedMeshRenderer>();
         Material[] mat = mesh.materials;
-        mat[0].mainTexture = loadloadTexture.texture;
+        mat[0].mainTexture = loadTexture.texture;
         SingleMode<User>.Instance.texture2DFace = mat[0].mainTexture as Texture2D;
         if (SingleMode<GetUserFace>.Instance.c_belongto == 4)
         {

@@ -108,7 +108,7 @@ public class GetUserFace : SingleMode<GetUserFace>
 
         SingleMode<Panel_Left>.Instance.isCollect = false;
         button.interactable = false;
-        StartCoroutine(enumerator(button));
+        StartCoroutine(WaitEnableButton(button));
 
         my_activity.Call("Exit", "true");
     }
@@ -139,12 +139,12 @@ public class GetUserFace : SingleMode<GetUserFace>
         SingleMode<User>.Instance.human.transform.localEulerAngles = new Vector3(0, 180f, 0);
 
         button.interactable = false;
-        StartCoroutine(enumerator(button));
+        StartCoroutine(WaitEnableButton(button));
 
         my_activity.Call("Exit", "true");
     }
 
-    private IEnumerator enumerator(Button button)
+    private IEnumerator WaitEnableButton(Button button)
     {
         yield return new WaitForSeconds(1.0f);
 
@@ -158,12 +158,12 @@ public class GetUserFace : SingleMode<GetUserFace>
         GetDressupUrlByCommodityID("0123456789abcdef0123456789abcdef&" + str + "&终极战神终极战神终极战神终极战神终极战神终极战神终极战神");
     }
 
-    public void adc()
+    public void TestOpenFittingRoom()
     {
         GetDressupUrlByCommodityID("0123456789abcdef0123456789abcdef" + "&null" + "&null");
     }
 
-    public void asdas(string str, int c_4_belonto)
+    public void TestTryOnCommodity(string str, int c_4_belonto)
     {
         GetDressupUrlByCommodityID("0123456789abcdef0123456789abcdef&" + str + "&终极战神终极战神终极战神终极战神终极战神终极战神终极战神");
     }
@@ -172,99 +172,99 @@ public class GetUserFace : SingleMode<GetUserFace>
     {
         if (Input.GetKeyDown(KeyCode.Space))
         {
-            adc();
+            TestOpenFittingRoom();
         }
 
         if (Input.GetKeyDown(KeyCode.Keypad0))
         {
-            asdas("379", 2);
+            TestTryOnCommodity("379", 2);
         }
         if (Input.GetKeyDown(KeyCode.Keypad1))
         {
-            asdas("382", 1);
+            TestTryOnCommodity("382", 1);
         }
         if (Input.GetKeyDown(KeyCode.Keypad2))
         {
-            asdas("64", 1);
+            TestTryOnCommodity("64", 1);
         }
         if (Input.GetKeyDown(KeyCode.Keypad3))
         {
-            asdas("65", 1);
+            TestTryOnCommodity("65", 1);
         }
         if (Input.GetKeyDown(KeyCode.Keypad4))
         {
-            asdas("67", 1);
+            TestTryOnCommodity("67", 1);
         }
         if (Input.GetKeyDown(KeyCode.Keypad5))
         {
-            asdas("66", 1);
+            TestTryOnCommodity("66", 1);
         }
         if (Input.GetKeyDown(KeyCode.Keypad6))
         {
-            asdas("77", 1);
+            TestTryOnCommodity("77", 1);
         }
         if (Input.GetKeyDown(KeyCode.Keypad7))
         {
-            asdas("78", 1);
+            TestTryOnCommodity("78", 1);
         }
         if (Input.GetKeyDown(KeyCode.Keypad8))
         {
-            asdas("79", 1);
+            TestTryOnCommodity("79", 1);
         }
         if (Input.GetKeyDown(KeyCode.Keypad9))
         {
-            asdas("80", 2);
+            TestTryOnCommodity("80", 2);
         }
 
         if (Input.GetKeyDown(KeyCode.Alpha0))
         {
-            asdas("17", 0);
+            TestTryOnCommodity("17", 0);
         }
         if (Input.GetKeyDown(KeyCode.Alpha1))
         {
-            asdas("7", 0);
+            TestTryOnCommodity("7", 0);
         }
         if (Input.GetKeyDown(KeyCode.Alpha2))
         {
-            asdas("2", 0);
+            TestTryOnCommodity("2", 0);
         }
         if (Input.GetKeyDown(KeyCode.Alpha3))
         {
-            asdas("6", 0);
+            TestTryOnCommodity("6", 0);
         }
         if (Input.GetKeyDown(KeyCode.Alpha4))
         {
-            asdas("34", 0);
+            TestTryOnCommodity("34", 0);
         }
         if (Input.GetKeyDown(KeyCode.Alpha5))
         {
-            asdas("35", 0);
+            TestTryOnCommodity("35", 0);
         }
         if (Input.GetKeyDown(KeyCode.Alpha6))
         {
-            asdas("10", 0);
+            TestTryOnCommodity("10", 0);
         }
         if (Input.GetKeyDown(KeyCode.Alpha7))
         {
-            asdas("19", 0);
+            TestTryOnCommodity("19", 0);
         }
         if (Input.GetKeyDown(KeyCode.Alpha8))
         {
-            asdas("50", 0);
+            TestTryOnCommodity("50", 0);
         }
         if (Input.GetKeyDown(KeyCode.Alpha9))
         {
-            asdas("46", 0);
+            TestTryOnCommodity("46", 0);
         }
 
         if (Input.GetKeyDown(KeyCode.A))
         {
-            asdas("42", 0);
+            TestTryOnCommodity("42", 0);
         }
 
         if (Input.GetKeyDown(KeyCode.B))
         {
-            asdas("44", 0);
+            TestTryOnCommodity("44", 0);
         }
 
     }
@@ -496,12 +496,12 @@ public class GetUserFace : SingleMode<GetUserFace>
                 UnityWebRequest uwr3 = UnityWebRequest.Get("http://203.0.113.10:5002/u3d/commoditymodel/find2/" + cloths.clos[i].gid);
                 yield return uwr3.SendWebRequest();
                 Commoditymodel commoditymodel3 = JsonUtility.FromJson<Commoditymodel>(uwr3.downloadHandler.text);
-                Commodity_Cloth _Cloth = clothInstantiate.GetComponent<Commodity_Cloth>();
-                _Cloth.c_model = commoditymodel3.azmodel;
-                _Cloth.g_id = commoditymodel3.gid.ToString();
-                _Cloth.c_belongto = commoditymodel3.belongto;
-                _Cloth.c_id_g_id = cloths.clos[i].gid + _Cloth.g_id;
-                _Cloth.state = commoditymodel3.state;
+                Commodity_Cloth commComponent = clothInstantiate.GetComponent<Commodity_Cloth>();
+                commComponent.c_model = commoditymodel3.azmodel;
+                commComponent.g_id = commoditymodel3.gid.ToString();
+                commComponent.c_belongto = commoditymodel3.belongto;
+                commComponent.c_id_g_id = cloths.clos[i].gid + commComponent.g_id;
+                commComponent.state = commoditymodel3.state;
             }
 
             isFistThree = false;
@@ -1094,15 +1094,15 @@ public class GetUserFace : SingleMode<GetUserFace>
                 rolewoman.SetActive(false);
 
                 //防止卡顿
-                int a = 0;
+                int count = 0;
                 foreach (Transform item in SingleMode<User>.Instance.other.transform)
                 {
                     if (item.name.StartsWith(temp + c_id_c_g_id + "(Clone)"))
                     {
-                        a = a + 1;
+                        count = count + 1;
                     }
                 }
-                if (a > 1)
+                if (count > 1)
                 {
                     foreach (Transform item in SingleMode<User>.Instance.other.transform)
                     {
@@ -1157,15 +1157,15 @@ public class GetUserFace : SingleMode<GetUserFace>
                 other.SetActive(false);
 
                 //防止卡顿
-                int a = 0;
+                int count = 0;
                 foreach (Transform item in SingleMode<User>.Instance.human.transform)
                 {
                     if (item.name.StartsWith(temp + c_id_c_g_id + "(Clone)"))
                     {
-                        a = a + 1;
+                        count = count + 1;
                     }
                 }
-                if (a > 1)
+                if (count > 1)
                 {
                     foreach (Transform item in SingleMode<User>.Instance.human.transform)
                     {
@@ -1200,15 +1200,15 @@ public class GetUserFace : SingleMode<GetUserFace>
                 other.SetActive(false);
 
                 //防止卡顿
-                int b = 0;
+                int count = 0;
                 foreach (Transform item in SingleMode<User>.Instance.human.transform)
                 {
                     if (item.name.StartsWith(temp + c_id_c_g_id + "(Clone)"))
                     {
-                        b = b + 1;
+                        count = count + 1;
                     }
                 }
-                if (b > 1)
+                if (count > 1)
                 {
                     foreach (Transform item in SingleMode<User>.Instance.human.transform)
                     {
@@ -1395,20 +1395,20 @@ public class GetUserFace : SingleMode<GetUserFace>
 
         if (c_belongto == 1)
         {
-            bool bl = false;
-            long l = -1;
-            string temp = string.Empty;
+            bool isSuteState = false;
+            long ckey = -1;
+            string cValue = string.Empty;
             if (SingleMode<User>.Instance.c_idTocc_id.Count >= 2)
             {
                 foreach (KeyValuePair<long, string> item in SingleMode<User>.Instance.c_idTocc_id)
                 {
                     if (item.Value == "12")
                     {
-                        bl = true;
+                        isSuteState = true;
                     }
-                    l = item.Key;
+                    ckey = item.Key;
                 }
-                temp = SingleMode<User>.Instance.c_idTocc_id[l];
+                cValue = SingleMode<User>.Instance.c_idTocc_id[ckey];
             }
 
             foreach (KeyValuePair<long, string> item in SingleMode<User>.Instance.c_idTocc_id)
@@ -1424,9 +1424,9 @@ public class GetUserFace : SingleMode<GetUserFace>
                 }
                 else if (item.Value == "2")
                 {
-                    if (bl)
+                    if (isSuteState)
                     {
-                        if (item.Value == temp)
+                        if (item.Value == cValue)
                         {
                             string temp_1 = "clothbottoms";
                             if (oldItem.name.StartsWith(temp_1 + item.Key + "(Clone)"))
@@ -1464,9 +1464,9 @@ public class GetUserFace : SingleMode<GetUserFace>
                 }
                 else if (item.Value == "12")
                 {
-                    if (bl)
+                    if (isSuteState)
                     {
-                        if (item.Value == temp)
+                        if (item.Value == cValue)
                         {
                             string temp_1 = "boots";
                             if (oldItem.name.StartsWith(temp_1 + item.Key + "(Clone)"))
@@ -1569,12 +1569,12 @@ public class GetUserFace : SingleMode<GetUserFace>
         SkinnedMeshRenderer mesh = humanbody.GetComponent<SkinnedMeshRenderer>();
         Material[] mat = mesh.materials;
 
-        bool isHaveCU = false;
+        bool isHaveClothUnderWear = false;
         foreach (var item in SingleMode<User>.Instance.human.transform)
         {
             if ((item as Transform).name.StartsWith("clothunderwear"))
             {
-                isHaveCU = true;
+                isHaveClothUnderWear = true;
                 break;
             }
         }
@@ -1583,7 +1583,7 @@ public class GetUserFace : SingleMode<GetUserFace>
         {
             if (isHaveFace)
             {
-                if (isHaveCU)
+                if (isHaveClothUnderWear)
                 {
 
                 }
@@ -1594,7 +1594,7 @@ public class GetUserFace : SingleMode<GetUserFace>
             }
             else
             {
-                if (isHaveCU)
+                if (isHaveClothUnderWear)
                 {
 
                 }
@@ -1632,7 +1632,7 @@ public class GetUserFace : SingleMode<GetUserFace>
         {
             if (isHaveFace)
             {
-                if (isHaveCU)
+                if (isHaveClothUnderWear)
                 {
 
                 }
@@ -1643,7 +1643,7 @@ public class GetUserFace : SingleMode<GetUserFace>
             }
             else
             {
-                if (isHaveCU)
+                if (isHaveClothUnderWear)
                 {
 
                 }
@@ -1880,11 +1880,11 @@ public class GetUserFace : SingleMode<GetUserFace>
         }
         else
         {
-            WWW loadloadTexture = new WWW(str);
-            yield return loadloadTexture;
+            WWW loadTexture = new WWW(str);
+            yield return loadTexture;
             SkinnedMeshRenderer mesh = humanbody.GetComponent<SkinnedMeshRenderer>();
             Material[] mat = mesh.materials;
-            mat[0].mainTexture = loadloadTexture.texture;
+            mat[0].mainTexture = loadTexture.texture;
         }
         #endregion
     }
@@ -1898,11 +1898,11 @@ public class GetUserFace : SingleMode<GetUserFace>
 
     private IEnumerator DownLoad_User_NoHavemodelpictures(string str)
     {
-        WWW loadloadTexture = new WWW(str);
-        yield return loadloadTexture;
+        WWW loadTexture = new WWW(str);
+        yield return loadTexture;
         SkinnedMeshRenderer mesh = humanbody.GetComponent<SkinnedMeshRenderer>();
         Material[] mat = mesh.materials;
-        mat[0].mainTexture = loadloadTexture.texture;
+        mat[0].mainTexture = loadTexture.texture;
     }
     #endregion
 

@@ -286,13 +286,13 @@ public class Panel_Left : SingleMode<Panel_Left>
             SingleMode<ShowEveryMessage>.Instance.ShowToolTip();
             yield break;
         }
-        Collect haif = JsonUtility.FromJson<Collect>(uwr.downloadHandler.text);
-        for (int i = 0; i < haif.ret.Length; i++)
+        Collect collect = JsonUtility.FromJson<Collect>(uwr.downloadHandler.text);
+        for (int i = 0; i < collect.ret.Length; i++)
         {
             GameObject loadGameObj = Resources.Load("Prefabs/Collect/Collect") as GameObject;
             GameObject gameObj = Instantiate(loadGameObj);
-            gameObj.name = haif.ret[i].cid.ToString();
-            StartCoroutine(StartDownLoadTextureFromHTTP(gameObj, haif.ret[i].urlImg));
+            gameObj.name = collect.ret[i].cid.ToString();
+            StartCoroutine(StartDownLoadTextureFromHTTP(gameObj, collect.ret[i].urlImg));
             Transform trans = gameObj.transform;
             trans.SetParent(collectionContentRectTransform);
             trans.localScale = Vector3.one;
@@ -300,14 +300,14 @@ public class Panel_Left : SingleMode<Panel_Left>
             (trans as RectTransform).sizeDelta = new Vector2(100f, 100f);
             //给commModel组件赋值
             Commodity_Cloth commComponent = trans.GetComponent<Commodity_Cloth>();
-            commComponent.c_model = haif.ret[i].commoditymodel.azmodel;
-            commComponent.g_id = haif.ret[i].commoditymodel.gid.ToString();
-            commComponent.c_belongto = haif.ret[i].commoditymodel.belongto;
-            commComponent.c_id_g_id = haif.ret[i].commoditymodel.cid + string.Empty + haif.ret[i].commoditymodel.gid;
-            commComponent.state = haif.ret[i].commoditymodel.state;
+            commComponent.c_model = collect.ret[i].commoditymodel.azmodel;
+            commComponent.g_id = collect.ret[i].commoditymodel.gid.ToString();
+            commComponent.c_belongto = collect.ret[i].commoditymodel.belongto;
+            commComponent.c_id_g_id = collect.ret[i].commoditymodel.cid + string.Empty + collect.ret[i].commoditymodel.gid;
+            commComponent.state = collect.ret[i].commoditymodel.state;
         }
         //计算ScrollView的content的大小
-        collectionContentRectTransform.sizeDelta = new Vector2(haif.ret.Length * 60 + (haif.ret.Length + 1) * 6, 0);
+        collectionContentRectTransform.sizeDelta = new Vector2(collect.ret.Length * 60 + (collect.ret.Length + 1) * 6, 0);
         Resources.UnloadUnusedAssets();
     }
     /// <summary>
@@ -361,10 +361,10 @@ public class Panel_Left : SingleMode<Panel_Left>
     /// <param name="imageUrl"></param>
     IEnumerator StartDownLoadTextureFromHTTP(GameObject gameobject, string imageUrl)
     {
-        WWW loadloadTexture = new WWW(imageUrl);
-        yield return loadloadTexture;
-        Texture2D texture = loadloadTexture.texture;
-        gameobject.transform.GetComponent<Image>().sprite = Sprite.Create(texture, new Rect(0, 0, loadloadTexture.texture.width, loadloadTexture.texture.height), Vector2.zero);
+        WWW loadTexture = new WWW(imageUrl);
+        yield return loadTexture;
+        Texture2D texture = loadTexture.texture;
+        gameobject.transform.GetComponent<Image>().sprite = Sprite.Create(texture, new Rect(0, 0, loadTexture.texture.width, loadTexture.texture.height), Vector2.zero);
     }
 
     public void OnVuforiaInitializationError(Vuforia.VuforiaUnity.InitError initError)

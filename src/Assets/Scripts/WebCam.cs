@@ -192,7 +192,7 @@ public class WebCam : SingleMode<WebCam>
 
         public string Message;
     }
-    private Texture2D tex2DNull;
+    private Texture2D tex2DMeiZhuang;
     IEnumerator RenLianMeiZhuang(Dictionary<string, string> keyValues)
     {
         UnityWebRequest uwr = UnityWebRequest.Post("http://shop.example:8061/service/unity/chunse", keyValues);
@@ -200,9 +200,9 @@ public class WebCam : SingleMode<WebCam>
         MeiYanFace meiYanFace = string.IsNullOrEmpty(uwr.error) ? JsonUtility.FromJson<MeiYanFace>(uwr.downloadHandler.text) : null;
         if (meiYanFace != null && meiYanFace.state == "success")
         {
-            tex2DNull = new Texture2D(originTexture.width, originTexture.height);
+            tex2DMeiZhuang = new Texture2D(originTexture.width, originTexture.height);
             byte[] imageBytes = Convert.FromBase64String(meiYanFace.imgurl);
-            tex2DNull.LoadImage(imageBytes);
+            tex2DMeiZhuang.LoadImage(imageBytes);
             StartCoroutine(UpLoadServer(meiYanFace.imgurl, SingleMode<User>.Instance.selfID + "_KouHong"));
         }
         else
@@ -225,7 +225,7 @@ public class WebCam : SingleMode<WebCam>
             isAlreadyKouHong = true;
             imgKouHongUrl = meiYanFace.imgurl;
             img_Preview.sprite =
-          Sprite.Create(tex2DNull, new UnityEngine.Rect(0, 0, tex2DNull.width, tex2DNull.height), Vector2.zero);
+          Sprite.Create(tex2DMeiZhuang, new UnityEngine.Rect(0, 0, tex2DMeiZhuang.width, tex2DMeiZhuang.height), Vector2.zero);
         }
         else
         {
@@ -235,7 +235,7 @@ public class WebCam : SingleMode<WebCam>
             imgMeiyanUrl = meiYanFace.imgurl;
             isAlreadyKouHong = false;
             img_Preview.sprite =
-            Sprite.Create(tex2DNull, new UnityEngine.Rect(0, 0, tex2DNull.width, tex2DNull.height), Vector2.zero);
+            Sprite.Create(tex2DMeiZhuang, new UnityEngine.Rect(0, 0, tex2DMeiZhuang.width, tex2DMeiZhuang.height), Vector2.zero);
         }
         panel_ShowLoadingMeiYan.SetActive(false);
     }
