@@ -10,10 +10,8 @@ public class ChangeWeight : MonoBehaviour
     public void WeightSlider()
     {
         text.text = weight.value.ToString() + "kg";
-        float WeightX = 0;
-        float WeightZ = 0;
-        WeightX = (weight.value - 55) * 0.55f * 0.0125f + 1;
-        WeightZ = (weight.value - 55) * 0.55f * 0.0125f + 1 + 0.08f;
+        float WeightX = (weight.value - 55) * 0.55f * 0.0125f + 1;
+        float WeightZ = (weight.value - 55) * 0.55f * 0.0125f + 1 + 0.08f;
         model.transform.localScale = new Vector3(WeightX, model.transform.localScale.y, WeightZ);
     }
 }

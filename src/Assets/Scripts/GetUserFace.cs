@@ -432,9 +432,9 @@ public class GetUserFace : SingleMode<GetUserFace>
 
         //查看内衣是否存在，存在则不换脸部皮肤
         bool isHaveClothUnderWear = false;
-        foreach (var item in SingleMode<User>.Instance.human.transform)
+        foreach (Transform item in SingleMode<User>.Instance.human.transform)
         {
-            if ((item as Transform).name.StartsWith("clothunderwear"))
+            if (item.name.StartsWith("clothunderwear"))
             {
                 isHaveClothUnderWear = true;
                 break;
@@ -826,9 +826,9 @@ public class GetUserFace : SingleMode<GetUserFace>
                             SkinnedMeshRenderer skinnedMeshRenderer = item.GetComponent<SkinnedMeshRenderer>();
                             if (skinnedMeshRenderer == null)
                             {
-                                foreach (var item_sk in item)
+                                foreach (Transform item_sk in item)
                                 {
-                                    skinnedMeshRenderer = (item_sk as Transform).transform.GetComponent<SkinnedMeshRenderer>();
+                                    skinnedMeshRenderer = item_sk.GetComponent<SkinnedMeshRenderer>();
                                     break;
                                 }
                             }
@@ -953,9 +953,9 @@ public class GetUserFace : SingleMode<GetUserFace>
                         SkinnedMeshRenderer skinnedMeshRenderer = item.GetComponent<SkinnedMeshRenderer>();
                         if (skinnedMeshRenderer == null)
                         {
-                            foreach (var item_sk in item)
+                            foreach (Transform item_sk in item)
                             {
-                                skinnedMeshRenderer = (item_sk as Transform).transform.GetComponent<SkinnedMeshRenderer>();
+                                skinnedMeshRenderer = item_sk.GetComponent<SkinnedMeshRenderer>();
                                 break;
                             }
                         }
@@ -1570,9 +1570,9 @@ public class GetUserFace : SingleMode<GetUserFace>
         Material[] mat = mesh.materials;
 
         bool isHaveClothUnderWear = false;
-        foreach (var item in SingleMode<User>.Instance.human.transform)
+        foreach (Transform item in SingleMode<User>.Instance.human.transform)
         {
-            if ((item as Transform).name.StartsWith("clothunderwear"))
+            if (item.name.StartsWith("clothunderwear"))
             {
                 isHaveClothUnderWear = true;
                 break;

@@ -60,7 +60,7 @@ public class WebCam : SingleMode<WebCam>
     {
         UnityWebRequest uwrOrigion = UnityWebRequestTexture.GetTexture(origionUrl);
         yield return uwrOrigion.SendWebRequest();
-        Texture2D t2D2Origion = (uwrOrigion.downloadHandler as DownloadHandlerTexture).texture as Texture2D;
+        Texture2D t2D2Origion = (uwrOrigion.downloadHandler as DownloadHandlerTexture).texture;
         //下载失败
         if (t2D2Origion == null)
         {
