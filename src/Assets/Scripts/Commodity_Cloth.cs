@@ -60,7 +60,7 @@ public class Commodity_Cloth : MonoBehaviour
     /// </summary>
     IEnumerator DownloadCloth(string dressURL, long c_id_c_g_id, int c_belongto, int c_4_belongto)
     {
-        if (c_belongto == 11)
+        if (c_belongto == (int)SavaLoadKeys.Cbelongto.C_Other)
         {
             SingleMode<ShowEveryMessage>.Instance.ShowToolTipLoadingOther();
         }
@@ -68,7 +68,7 @@ public class Commodity_Cloth : MonoBehaviour
         {
             SingleMode<ShowEveryMessage>.Instance.ShowToolTipLoading();
         }
-        if (c_belongto == 11 && SingleMode<GetUserFace>.Instance.tempc_id_g_id == c_id_c_g_id.ToString() && SingleMode<GetUserFace>.Instance.ab != null && !SingleMode<User>.Instance.commodityXianIDs.Contains(c_id_c_g_id))
+        if (c_belongto == (int)SavaLoadKeys.Cbelongto.C_Other && SingleMode<GetUserFace>.Instance.tempc_id_g_id == c_id_c_g_id.ToString() && SingleMode<GetUserFace>.Instance.ab != null && !SingleMode<User>.Instance.commodityXianIDs.Contains(c_id_c_g_id))
         {
             SingleMode<GetUserFace>.Instance.ab.Unload(true);
         }
@@ -142,7 +142,7 @@ public class Commodity_Cloth : MonoBehaviour
             var pos = SingleMode<GetUserFace>.Instance.clothGO.transform.position;
             var sca = SingleMode<GetUserFace>.Instance.clothGO.transform.localScale;
             var rotation = SingleMode<GetUserFace>.Instance.clothGO.transform.rotation;
-            if (c_belongto == 11)
+            if (c_belongto == (int)SavaLoadKeys.Cbelongto.C_Other)
             {
                 SingleMode<GetUserFace>.Instance.clothGO.transform.SetParent(SingleMode<User>.Instance.other.transform);
 
@@ -261,7 +261,7 @@ public class Commodity_Cloth : MonoBehaviour
         }
         else
         {
-            if (c_belongto == 11)
+            if (c_belongto == (int)SavaLoadKeys.Cbelongto.C_Other)
             {
 
             }
@@ -1089,7 +1089,7 @@ SkinnedMeshRenderer skinnedMeshRenderer = SingleMode<GetUserFace>.Instance.human
 
                 SingleMode<Manager_Panel>.Instance.FreeMemoryImmediately();
             }
-            else if (c_belongto == 11)
+            else if (c_belongto == (int)SavaLoadKeys.Cbelongto.C_Other)
             {
                 SingleMode<GetUserFace>.Instance.final = str;
                 foreach (Transform t in SingleMode<User>.Instance.other.transform)

@@ -531,7 +531,7 @@ public class GetUserFace : SingleMode<GetUserFace>
         c_id_g_id = c_id + g_id;
         #endregion
 
-        if (c_belongto == 11)
+        if (c_belongto == (int)SavaLoadKeys.Cbelongto.C_Other)
         {
             canvasGroup_canvas.transform.GetComponent<Canvas>().sortingOrder = -1;
             canvasGroup_canvas.alpha = 0;
@@ -652,12 +652,12 @@ public class GetUserFace : SingleMode<GetUserFace>
     #region 下载商品模型
     private IEnumerator DownloadCloth(string dressURL, long c_id_c_g_id, int c_belongto, int c_4_belongto)
     {
-        if (c_belongto == 11)
+        if (c_belongto == (int)SavaLoadKeys.Cbelongto.C_Other)
         {
             SingleMode<ShowEveryMessage>.Instance.ShowToolTipLoadingOther();
         }
 
-        if (c_belongto == 11 && tempc_id_g_id == c_id_c_g_id.ToString() && ab != null && !SingleMode<User>.Instance.commodityXianIDs.Contains(c_id_c_g_id))
+        if (c_belongto == (int)SavaLoadKeys.Cbelongto.C_Other && tempc_id_g_id == c_id_c_g_id.ToString() && ab != null && !SingleMode<User>.Instance.commodityXianIDs.Contains(c_id_c_g_id))
         {
             //防止配件不会重新下载
             ab.Unload(true);
@@ -738,7 +738,7 @@ public class GetUserFace : SingleMode<GetUserFace>
             Vector3 _localScale = clothGO.transform.localScale;
             Quaternion _quaternion = clothGO.transform.rotation;
 
-            if (c_belongto == 11)
+            if (c_belongto == (int)SavaLoadKeys.Cbelongto.C_Other)
             {
                 clothGO.transform.SetParent(SingleMode<User>.Instance.other.transform);
                 clothGO.transform.localPosition = _position;
@@ -873,7 +873,7 @@ public class GetUserFace : SingleMode<GetUserFace>
             ShowOrHide(c_id_c_g_id, c_belongto, c_4_belongto);
             yield return null;
         }
-        else if (c_belongto == 11)
+        else if (c_belongto == (int)SavaLoadKeys.Cbelongto.C_Other)
         {
             ShowOrHide(c_id_c_g_id, c_belongto, c_4_belongto);
             yield return null;
@@ -1004,7 +1004,7 @@ public class GetUserFace : SingleMode<GetUserFace>
     }
     #endregion
 
-    #region 4. 开辟ShowOrHide方法
+    #region 展示或隐藏商品
     public void ShowOrHide(long c_id_c_g_id, int c_belongto, int c_4_belongto)
     {
         #region 做限制，当前有搭配才会显示
@@ -1054,7 +1054,7 @@ public class GetUserFace : SingleMode<GetUserFace>
             }
 
             //选择特殊商品的时候，或者完全搭配上，再或者就是其他的条件的时候需要再进一步的修改，有以下几种情况：1.当查看配件的时候，不匹配任何东西。2.当切换的物品为包包的时候，身穿非裸装，首先去除所有下装，然后只保留手机包包。3.当切换物品为手机，身上穿着包包，则先去除所有装饰品，再切换
-            if (c_belongto == 11)
+            if (c_belongto == (int)SavaLoadKeys.Cbelongto.C_Other)
             {
                 //其他配件
                 if (c_belongto <= 7)
@@ -1226,7 +1226,7 @@ public class GetUserFace : SingleMode<GetUserFace>
         SingleMode<User>.Instance.commodityXianIDs.RemoveRange(0, SingleMode<User>.Instance.commodityXianIDs.Count - 1);
 
         //解决下载商品后，将模特图和身体材质解锁
-        if (c_belongto == 11)
+        if (c_belongto == (int)SavaLoadKeys.Cbelongto.C_Other)
         {
             //进行不了操作
         }

@@ -436,7 +436,7 @@ public class Panel_Left : SingleMode<Panel_Left>
         Vuforia.VuforiaRuntime.Instance.RegisterVuforiaInitErrorCallback(OnVuforiaInitializationError);
         if (mErrorText != "未获得权限")
         {
-            if (SingleMode<GetUserFace>.Instance.c_belongto == 11)
+            if (SingleMode<GetUserFace>.Instance.c_belongto == (int)SavaLoadKeys.Cbelongto.C_Other)
             {
                 dingwei.SetActive(true);
                 if (arCanvas.GetComponent<UIDrag>().roleWoman)
