@@ -31,8 +31,8 @@ public class Landmark
     public Contour_left5 contour_left12;
     public Contour_left4 contour_left11;
     public Contour_left3 contour_left10;
-    public Contour_left2 contour_left9;
-    public Contour_left1 contour_left8;
+    public Contour_left9 contour_left9;
+    public Contour_left8 contour_left8;
     public Contour_left7 contour_left7;
     public Contour_left6 contour_left6;
     public Contour_left5 contour_left5;
@@ -48,8 +48,8 @@ public class Landmark
     public Contour_right5 contour_right5;
     public Contour_right6 contour_right6;
     public Contour_right7 contour_right7;
-    public Contour_right1 contour_right8;
-    public Contour_right2 contour_right9;
+    public Contour_right8 contour_right8;
+    public Contour_right9 contour_right9;
     public Contour_right3 contour_right10;
     public Contour_right4 contour_right11;
     public Contour_right5 contour_right12;
