@@ -6,7 +6,7 @@ public class FigureTests
 {
     const string Figure = "Canvas/Panel_Figure/";
 
-    // Job 7: the figure panel, its sliders on the body and the clothes, its resets and its save.
+    // The figure panel, its sliders on the body and the clothes, its resets and its save.
     [Fact]
     public void TheFigurePanelShapesTheBodyAndSavesIt()
     {
@@ -113,7 +113,7 @@ public class FigureTests
         }
     }
 
-    // Job 8: ChangeHeight, ChangeWeight and ScaleManager's counters.
+    // ChangeHeight, ChangeWeight and ScaleManager's counters.
     [Fact]
     public void TheScaleControlsScaleTheAvatarWithinTheirBounds()
     {

@@ -5,7 +5,7 @@ using Xunit;
 
 public class FittingTests
 {
-    // Job 1: the shop opens the fitting room with the user's saved hair, figure, face and the default clothes.
+    // The shop opens the fitting room with the user's saved hair, figure, face and the default clothes.
     [Fact]
     public void OpeningLoadsTheSavedAvatarAndTheDefaultClothes()
     {
@@ -53,7 +53,7 @@ public class FittingTests
         }
     }
 
-    // Job 2: a member tries a commodity from the shop; a non-member is told to pay.
+    // A member tries a commodity from the shop; a non-member is told to pay.
     [Fact]
     public void AMemberTriesOnACommodityFromTheShop()
     {
@@ -93,7 +93,7 @@ public class FittingTests
         }
     }
 
-    // Job 3: an accessory is shown on its own canvas, whoever the user is.
+    // An accessory is shown on its own canvas, whoever the user is.
     [Fact]
     public void AnAccessoryIsShownOnItsOwnAndTurns()
     {
@@ -126,7 +126,7 @@ public class FittingTests
         }
     }
 
-    // Job 4: trying on from the right panel.
+    // Trying on from the right panel.
     [Fact]
     public void AMemberTriesOnFromTheRightPanel()
     {
@@ -163,7 +163,7 @@ public class FittingTests
         }
     }
 
-    // Job 5: undressing keeps only the base parts.
+    // Undressing keeps only the base parts.
     [Fact]
     public void UndressingKeepsTheBaseParts()
     {

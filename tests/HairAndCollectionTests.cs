@@ -5,7 +5,7 @@ using Xunit;
 
 public class HairAndCollectionTests
 {
-    // Job 6: the hair list, a member's new hair and its save.
+    // The hair list, a member's new hair and its save.
     [Fact]
     public void AMemberChangesAndSavesTheHair()
     {
@@ -83,7 +83,7 @@ public class HairAndCollectionTests
         }
     }
 
-    // Job 9: the collection, loaded again only after a new shop message; its items try on as job 4.
+    // The collection, loaded again only after a new shop message; its items try on as the right panel's do.
     [Fact]
     public void TheCollectionIsLoadedOnceAShopMessage()
     {

@@ -7,7 +7,7 @@ public class PhotoTests
 {
     const string MeiYan = "Canvas/Panel_MeiYan/";
 
-    // Job 10: the camera and gallery buttons ask the Android side for a picture, for members only.
+    // The camera and gallery buttons ask the Android side for a picture, for members only.
     [Fact]
     public void AMemberTakesAPhotoOrPicksOne()
     {
@@ -69,7 +69,7 @@ public class PhotoTests
         }
     }
 
-    // Job 11: make-up on the photo, then the kept picture goes to the Android side.
+    // Make-up on the photo, then the kept picture goes to the Android side.
     [Fact]
     public void MakeUpIsAppliedUploadedAndConfirmed()
     {
@@ -128,7 +128,7 @@ public class PhotoTests
         }
     }
 
-    // Job 12: the face from the 3D reconstruction.
+    // The face from the 3D reconstruction.
     [Fact]
     public void TheReconstructedFaceGoesOnTheBody()
     {
@@ -164,7 +164,7 @@ public class PhotoTests
         }
     }
 
-    // Job 13: saving the face, which the next opening loads.
+    // Saving the face, which the next opening loads.
     [Fact]
     public void TheSavedFaceIsLoadedNextTime()
     {

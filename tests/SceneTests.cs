@@ -6,7 +6,7 @@ using Xunit;
 
 public class SceneTests
 {
-    // Job 14: back to the shop from the clothes or from an accessory.
+    // Back to the shop from the clothes or from an accessory.
     [Fact]
     public void BackToTheShopResetsAndExits()
     {
@@ -43,7 +43,7 @@ public class SceneTests
         }
     }
 
-    // Job 15: AR shows a copy of the avatar at the locator, which the fingers turn and scale.
+    // AR shows a copy of the avatar at the locator, which the fingers turn and scale.
     [Fact]
     public void ARPlacesACopyOfTheAvatarAtTheLocator()
     {
@@ -111,7 +111,7 @@ public class SceneTests
         }
     }
 
-    // Job 16: a drag that starts on Panel_Dressing turns the avatar; one that starts on the photo does not.
+    // A drag that starts on Panel_Dressing turns the avatar; one that starts on the photo does not.
     [Fact]
     public void DraggingOnTheDressingPanelTurnsTheAvatar()
     {
@@ -126,7 +126,7 @@ public class SceneTests
         }
     }
 
-    // Job 17: the menu and the sound.
+    // The menu and the sound.
     [Fact]
     public void TheMenuClosesItsPanelsAndTheSoundToggles()
     {
@@ -149,7 +149,7 @@ public class SceneTests
         }
     }
 
-    // Job 18: tooltips, loading panels and spinners.
+    // Tooltips, loading panels and spinners.
     [Fact]
     public void TooltipsHideAfterTheirSecondsAndSpinnersTurn()
     {
@@ -184,7 +184,7 @@ public class SceneTests
         }
     }
 
-    // Job 20: the test shortcuts open the fitting room and try fixed commodities.
+    // The test shortcuts open the fitting room and try fixed commodities.
     [Fact]
     public void TestKeysOpenAndTryOn()
     {

@@ -6,7 +6,7 @@ using Xunit;
 
 public class ScreenAndSigningTests
 {
-    // Job 21: WebCam's request signing; keys sorted, empty values left out.
+    // WebCam's request signing; keys sorted, empty values left out.
     [Fact]
     public void SigningSortsTheKeysAndLeavesEmptyValuesOut()
     {
@@ -22,7 +22,7 @@ public class ScreenAndSigningTests
         }
     }
 
-    // Job 19: a narrow screen widens the 37° view, a wide one keeps it.
+    // A narrow screen widens the 37° view, a wide one keeps it.
     [Fact]
     public void CameraViewWidensOnlyForNarrowScreens()
     {
