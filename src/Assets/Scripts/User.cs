@@ -55,7 +55,6 @@ public class User: SingleMode<User>
     public bool isDownLoadingHair;
 
     //身材数值参数
-    //身材数值参数
     public Slider height;
     public Slider weight;
     public Slider cup;

@@ -319,11 +319,11 @@ public class WebCam : SingleMode<WebCam>
         //加密key
         secret = secret ?? "";
         //创建ASCII字符的加密
-        ASCIIEncoding encoding1 = new ASCIIEncoding();
-        byte[] keyByte = encoding1.GetBytes(secret);
+        ASCIIEncoding encoding = new ASCIIEncoding();
+        byte[] keyByte = encoding.GetBytes(secret);
 
         //待加密字符
-        byte[] messageBytes = encoding1.GetBytes(paramsStr);
+        byte[] messageBytes = encoding.GetBytes(paramsStr);
         using (var hmacsha256 = new HMACSHA256(keyByte))
         {
             byte[] hashmessage = hmacsha256.ComputeHash(messageBytes);
