@@ -10,8 +10,8 @@ public class MainCameraControl : MonoBehaviour
 
     public static float CameraView(float aspect, float fov)
     {
-        double m_w = 2000 * Mathf.Tan(fov * 0.5f * Mathf.Deg2Rad);
-        var newFov = 2 * Mathf.Atan((float)m_w * 1 / aspect * 0.5f / 1000) * Mathf.Rad2Deg;
+        float m_w = 2000 * Mathf.Tan(fov * 0.5f * Mathf.Deg2Rad);
+        var newFov = 2 * Mathf.Atan(m_w * 1 / aspect * 0.5f / 1000) * Mathf.Rad2Deg;
         if (newFov > fov)
         {
             return newFov;
