@@ -118,14 +118,14 @@ public class GetUserFace : SingleMode<GetUserFace>
         foreach (Transform item in other.transform)
         {
             string temp1 = item.name.Replace("goods", string.Empty);
-            string temp2 = temp1.Replace("(Clone)", string.Empty);
-            if (SingleMode<User>.Instance.c_idTocc_id.ContainsKey(long.Parse(temp2)))
+            string goodsID = temp1.Replace("(Clone)", string.Empty);
+            if (SingleMode<User>.Instance.c_idTocc_id.ContainsKey(long.Parse(goodsID)))
             {
-                SingleMode<User>.Instance.c_idTocc_id.Remove(long.Parse(temp2));
+                SingleMode<User>.Instance.c_idTocc_id.Remove(long.Parse(goodsID));
             }
-            if (SingleMode<User>.Instance.commodityXianIDs.Contains(long.Parse(temp2)))
+            if (SingleMode<User>.Instance.commodityXianIDs.Contains(long.Parse(goodsID)))
             {
-                SingleMode<User>.Instance.commodityXianIDs.Remove(long.Parse(temp2));
+                SingleMode<User>.Instance.commodityXianIDs.Remove(long.Parse(goodsID));
             }
 
             DestroyImmediate(item.gameObject);
@@ -373,10 +373,10 @@ public class GetUserFace : SingleMode<GetUserFace>
             else if (item.name.StartsWith("hair") && !item.name.StartsWith("hair" + hairID + "(Clone)") && !item.name.Equals("hair"))
             {
                 string temp = item.name.Replace("(Clone)", string.Empty);
-                string temp2 = temp.Replace("hair", string.Empty);
-                if (SingleMode<User>.Instance.hairIDs.Contains(long.Parse(temp2)))
+                string hID = temp.Replace("hair", string.Empty);
+                if (SingleMode<User>.Instance.hairIDs.Contains(long.Parse(hID)))
                 {
-                    SingleMode<User>.Instance.hairIDs.Remove(long.Parse(temp2));
+                    SingleMode<User>.Instance.hairIDs.Remove(long.Parse(hID));
                 }
                 Destroy(item.gameObject);
             }
