@@ -50,6 +50,10 @@ public class FittingTests
             world.Shop();
             Assert.Equal("网络未连接，请检查网络...", world.Tooltip);
             Assert.False(world.Shown("rolewoman/human/hair6(Clone)"));
+            // The network drops while the user's avatar loads.
+            world.Run("network on", "android GetUserFace GetDressupUrlByCommodityID " + World.TestUser + "&null&null", "network off", "wait 1");
+            Assert.Equal("网络未连接，请检查网络...", world.Tooltip);
+            Assert.False(world.Shown("Canvas/Panel_ShowLoadingMessage"));
         }
     }
 

@@ -115,8 +115,9 @@ public class GetUserFace : SingleMode<GetUserFace>
 
     public void ReturnFromGoodsToH5(Button button)
     {
-        foreach (Transform item in other.transform)
+        for (int i = other.transform.childCount - 1; i >= 0; i--)
         {
+            Transform item = other.transform.GetChild(i);
             string temp1 = item.name.Replace("goods", string.Empty);
             string goodsID = temp1.Replace("(Clone)", string.Empty);
             if (SingleMode<User>.Instance.c_idTocc_id.ContainsKey(long.Parse(goodsID)))
@@ -281,6 +282,13 @@ public class GetUserFace : SingleMode<GetUserFace>
         //开始搭配人台
         UnityWebRequest uwr = UnityWebRequest.Get("http://203.0.113.10:5002/u3d/dressinginformation/find/" + SingleMode<User>.Instance.selfID);
         yield return uwr.SendWebRequest();
+        //加载失败：提示网络错误，下次打开重新加载
+        if (!string.IsNullOrEmpty(uwr.error))
+        {
+            SingleMode<ShowEveryMessage>.Instance.HideToolTipLoading();
+            SingleMode<ShowEveryMessage>.Instance.ShowToolTip();
+            yield break;
+        }
         var jsonData = uwr.downloadHandler.text;
         Dressinginformation dressinginformation = JsonUtility.FromJson<Dressinginformation>(jsonData);
         //得到用户的头发id

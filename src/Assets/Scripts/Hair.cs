@@ -67,6 +67,7 @@ public class Hair : MonoBehaviour
             try
             {
                 SingleMode<GetUserFace>.Instance.abHair = (uwr.downloadHandler as DownloadHandlerAssetBundle).assetBundle;
+                uwr.Dispose();
                 SingleMode<GetUserFace>.Instance.hairPrefab = SingleMode<GetUserFace>.Instance.abHair.LoadAsset<GameObject>("hair" + id);
                 SingleMode<GetUserFace>.Instance.hairGO = Instantiate(SingleMode<GetUserFace>.Instance.hairPrefab);
                 Vector3 posHair = SingleMode<GetUserFace>.Instance.hairGO.transform.position;

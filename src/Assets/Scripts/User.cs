@@ -144,6 +144,7 @@ public class User: SingleMode<User>
         yield return uwr.SendWebRequest();
 
         UpdateModelInformationResult updateModelInformationResult = string.IsNullOrEmpty(uwr.error) ? JsonUtility.FromJson<UpdateModelInformationResult>(uwr.downloadHandler.text) : null;
+        uwr.Dispose();
 
         if (updateModelInformationResult != null && updateModelInformationResult.result)
         {
