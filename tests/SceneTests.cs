@@ -162,6 +162,8 @@ public class SceneTests
             Assert.NotNull(world.Tooltip);
             world.Run("wait 0.2");
             Assert.Null(world.Tooltip);
+            // A newer tooltip keeps its own seconds.
+            world.Run("tap Canvas/Panel_Left/Btn_Hair", "wait 1");
             messages.ShowToolTip("稍等", 4);
             world.Run("wait 3.5");
             Assert.Equal("稍等", world.Tooltip);
@@ -180,7 +182,7 @@ public class SceneTests
             world.Shop("7", "墨镜");
             messages.ShowToolTipLoadingOther();
             world.Run("wait 0.1");
-            Assert.Equal(-598.1051f, ((RectTransform)world.Find("Canvas_Other/Panel_ShowLoadingMessageOther").transform).anchoredPosition3D.z, 2);
+            Assert.Equal(-598f, ((RectTransform)world.Find("Canvas_Other/Panel_ShowLoadingMessageOther").transform).anchoredPosition3D.z, 2);
         }
     }
 

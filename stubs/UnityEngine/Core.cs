@@ -203,6 +203,8 @@ namespace UnityEngine
             c.Advance();
             return c;
         }
+
+        public void StopCoroutine(Coroutine routine) => PlayerLoop.coroutines.Remove(routine);
     }
 
     public class YieldInstruction { }

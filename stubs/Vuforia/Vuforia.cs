@@ -20,6 +20,7 @@ namespace Vuforia
         public static void NewSession() => Instance = new VuforiaRuntime();
 
         public void RegisterVuforiaInitErrorCallback(Action<VuforiaUnity.InitError> callback) => callbacks.Add(callback);
+        public void UnregisterVuforiaInitErrorCallback(Action<VuforiaUnity.InitError> callback) => callbacks.Remove(callback);
 
         internal void Initialize()
         {

@@ -433,6 +433,7 @@ public class Panel_Left : SingleMode<Panel_Left>
         camera_Main.SetActive(false);
         canvas.SetActive(false);
         canvas_Other.SetActive(false);
+        Vuforia.VuforiaRuntime.Instance.UnregisterVuforiaInitErrorCallback(OnVuforiaInitializationError);
         Vuforia.VuforiaRuntime.Instance.RegisterVuforiaInitErrorCallback(OnVuforiaInitializationError);
         if (mErrorText != "未获得权限")
         {

@@ -46,6 +46,7 @@ public class Panel_Other : MonoBehaviour
         //主画布失去功能
         canvas.SetActive(false);
         //开始绑定，检测AR标志
+        VuforiaRuntime.Instance.UnregisterVuforiaInitErrorCallback(OnVuforiaInitializationError);
         VuforiaRuntime.Instance.RegisterVuforiaInitErrorCallback(OnVuforiaInitializationError);
 
         if (mErrorText !="未获得权限")

@@ -30,7 +30,7 @@ public class Panel_ShowLoadingMessageOther : MonoBehaviour
         if (mainCamera.fieldOfView- 61.49142f>=0)
         {   
             //61.49142是固定视野的角度
-            AR_Z = -598 + (mainCamera.fieldOfView - 61.50098f) * 11;
+            AR_Z = -598 + (mainCamera.fieldOfView - 61.49142f) * 11;
         }
         else
         {

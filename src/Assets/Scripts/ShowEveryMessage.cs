@@ -16,6 +16,11 @@ public class ShowEveryMessage :SingleMode<ShowEveryMessage> {
 
 	bool showToolTip = false;
 	string toolTipMessage;
+	//正在计时隐藏的提示：新提示出现时停止旧的计时
+	Coroutine panelOther_waitTimerToolTip;
+	Coroutine waitTimerToolTip;
+	Coroutine waitTimerToolTip1;
+	Coroutine waitTimerTakePhotoToolTip;
 	void Start () {
 		
 	}
@@ -25,7 +30,11 @@ public class ShowEveryMessage :SingleMode<ShowEveryMessage> {
 		panelOther_showMessage.SetActive(true);
 		panelOther_showMessage.transform.Find("Text").GetComponent<Text>().text = str;
 
-		StartCoroutine(PanelOther_WaitTimerToolTip());
+		if (panelOther_waitTimerToolTip != null)
+		{
+			StopCoroutine(panelOther_waitTimerToolTip);
+		}
+		panelOther_waitTimerToolTip = StartCoroutine(PanelOther_WaitTimerToolTip());
     }
 
 	public void ShowToolTip(string str)
@@ -34,7 +43,11 @@ public class ShowEveryMessage :SingleMode<ShowEveryMessage> {
 		SingleMode<Manager_Panel>.Instance.Panel_ShowMessage.transform.Find("Text").GetComponent<Text>().text = str;
 		SingleMode<Manager_Panel>.Instance.Panel_ShowMessage.GetComponent<RectTransform>().localPosition = Vector3.zero;
 
-		StartCoroutine(WaitTimerToolTip());
+		if (waitTimerToolTip != null)
+		{
+			StopCoroutine(waitTimerToolTip);
+		}
+		waitTimerToolTip = StartCoroutine(WaitTimerToolTip());
 	}
 
 	public void ShowToolTip(string str,bool isUp=false)
@@ -50,7 +63,11 @@ public class ShowEveryMessage :SingleMode<ShowEveryMessage> {
 			SingleMode<Manager_Panel>.Instance.Panel_ShowMessage.GetComponent<RectTransform>().localPosition = Vector3.zero;
 		}
 		
-		StartCoroutine(WaitTimerToolTip());
+		if (waitTimerToolTip != null)
+		{
+			StopCoroutine(waitTimerToolTip);
+		}
+		waitTimerToolTip = StartCoroutine(WaitTimerToolTip());
 	}
 
 
@@ -60,7 +77,11 @@ public class ShowEveryMessage :SingleMode<ShowEveryMessage> {
 		SingleMode<Manager_Panel>.Instance.ShowOrHidePanel(SingleMode<Manager_Panel>.Instance.Panel_ShowMessage, "Panel_ShowMessage", 24, true);
 		SingleMode<Manager_Panel>.Instance.Panel_ShowMessage.transform.Find("Text").GetComponent<Text>().text = str;
 
-		StartCoroutine(WaitTimerToolTip(timer));
+		if (waitTimerToolTip != null)
+		{
+			StopCoroutine(waitTimerToolTip);
+		}
+		waitTimerToolTip = StartCoroutine(WaitTimerToolTip(timer));
 	}
 
 	public void ShowLoadFaceTip()
@@ -79,7 +100,11 @@ public class ShowEveryMessage :SingleMode<ShowEveryMessage> {
 		toolTipMessage = str;
 		messageTakePhotoPanel.SetActive(true);
 
-		StartCoroutine(WaitTimerToolTip1());
+		if (waitTimerToolTip1 != null)
+		{
+			StopCoroutine(waitTimerToolTip1);
+		}
+		waitTimerToolTip1 = StartCoroutine(WaitTimerToolTip1());
 	}
 
 	public void ShowToolTip()
@@ -87,7 +112,11 @@ public class ShowEveryMessage :SingleMode<ShowEveryMessage> {
 		SingleMode<Manager_Panel>.Instance.ShowOrHidePanel(SingleMode<Manager_Panel>.Instance.Panel_ShowMessage, "Panel_ShowMessage", 24, true);
 		SingleMode<Manager_Panel>.Instance.Panel_ShowMessage.transform.Find("Text").GetComponent<Text>().text = "网络未连接，请检查网络...";
 
-		StartCoroutine(WaitTimerToolTip());
+		if (waitTimerToolTip != null)
+		{
+			StopCoroutine(waitTimerToolTip);
+		}
+		waitTimerToolTip = StartCoroutine(WaitTimerToolTip());
 	}
 
 	public void ShowModelToolTip(string str)
@@ -95,7 +124,11 @@ public class ShowEveryMessage :SingleMode<ShowEveryMessage> {
 		SingleMode<Manager_Panel>.Instance.ShowOrHidePanel(SingleMode<Manager_Panel>.Instance.Panel_ShowTakePhotoMessage, "Panel_ShowTakePhotoMessage", 24, true);
 		SingleMode<Manager_Panel>.Instance.Panel_ShowTakePhotoMessage.transform.Find("Text").GetComponent<Text>().text = str;
 
-		StartCoroutine(WaitTimerTakePhotoToolTip());
+		if (waitTimerTakePhotoToolTip != null)
+		{
+			StopCoroutine(waitTimerTakePhotoToolTip);
+		}
+		waitTimerTakePhotoToolTip = StartCoroutine(WaitTimerTakePhotoToolTip());
 	}
 
 	public void ShowModelToolTip1()
@@ -103,7 +136,11 @@ public class ShowEveryMessage :SingleMode<ShowEveryMessage> {
 		SingleMode<Manager_Panel>.Instance.ShowOrHidePanel(SingleMode<Manager_Panel>.Instance.Panel_ShowTakePhotoMessage, "Panel_ShowTakePhotoMessage", 24, true);
 		SingleMode<Manager_Panel>.Instance.Panel_ShowTakePhotoMessage.transform.Find("Text").GetComponent<Text>().text = "亲，请先关闭优惠券领取界面~";
 
-		StartCoroutine(WaitTimerTakePhotoToolTip());
+		if (waitTimerTakePhotoToolTip != null)
+		{
+			StopCoroutine(waitTimerTakePhotoToolTip);
+		}
+		waitTimerTakePhotoToolTip = StartCoroutine(WaitTimerTakePhotoToolTip());
 	}
 
 	public void ShowToolTipLoading()
