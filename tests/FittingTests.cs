@@ -50,10 +50,28 @@ public class FittingTests
             world.Shop();
             Assert.Equal("网络未连接，请检查网络...", world.Tooltip);
             Assert.False(world.Shown("rolewoman/human/hair6(Clone)"));
-            // The network drops while the user's avatar loads.
-            world.Run("network on", "android GetUserFace GetDressupUrlByCommodityID " + World.TestUser + "&null&null", "network off", "wait 1");
+        }
+    }
+
+    // The network drops at a step of loading the avatar (its information, hair, figure, the default clothes and their
+    // models): the user is told, and the next opening loads it all.
+    [Theory]
+    [InlineData("0")]
+    [InlineData("0.04")]
+    [InlineData("0.07")]
+    [InlineData("0.1")]
+    [InlineData("0.14")]
+    public void TheNetworkDroppingWhileTheAvatarLoadsSaysSo(string seconds)
+    {
+        using (var world = new World())
+        {
+            world.Run("android GetUserFace GetDressupUrlByCommodityID " + World.TestUser + "&null&null", "wait " + seconds, "network off", "wait 1");
             Assert.Equal("网络未连接，请检查网络...", world.Tooltip);
             Assert.False(world.Shown("Canvas/Panel_ShowLoadingMessage"));
+            world.Run("network on");
+            world.Shop();
+            Assert.True(world.Shown("rolewoman/human/hair6(Clone)"));
+            Assert.Equal(4, world.Find("Canvas/Panel_Right/Content").transform.childCount);
         }
     }
 

@@ -319,6 +319,14 @@ public class GetUserFace : SingleMode<GetUserFace>
             UnityWebRequest uwr = UnityWebRequest.GetAssetBundle(url);
             yield return uwr.SendWebRequest();
             abHair = (uwr.downloadHandler as DownloadHandlerAssetBundle).assetBundle;
+            //下载失败：可以重新下载
+            if (abHair == null)
+            {
+                SingleMode<User>.Instance.hairIDs.Remove(user_hid);
+                SingleMode<ShowEveryMessage>.Instance.HideToolTipLoading();
+                SingleMode<ShowEveryMessage>.Instance.ShowToolTip();
+                yield break;
+            }
             hairPrefab = abHair.LoadAsset<GameObject>("hair" + user_hid);
             hairGO = Instantiate(hairPrefab);
             Vector3 tempPosition = hairGO.transform.position;
@@ -400,6 +408,13 @@ public class GetUserFace : SingleMode<GetUserFace>
     {
         UnityWebRequest uwr = UnityWebRequest.Get("http://203.0.113.10:5002/u3d/dressinginformation/find/" + SingleMode<User>.Instance.selfID);
         yield return uwr.SendWebRequest();
+        //加载失败：提示网络错误，下次打开重新加载
+        if (!string.IsNullOrEmpty(uwr.error))
+        {
+            SingleMode<ShowEveryMessage>.Instance.HideToolTipLoading();
+            SingleMode<ShowEveryMessage>.Instance.ShowToolTip();
+            yield break;
+        }
         var jsonData = uwr.downloadHandler.text;
         Dressinginformation dressinginformation = JsonUtility.FromJson<Dressinginformation>(jsonData);
         //身高
@@ -490,6 +505,13 @@ public class GetUserFace : SingleMode<GetUserFace>
 
             UnityWebRequest uwr1 = UnityWebRequest.Get("http://mall.example:9090/back/sztj/lst/13800000000");
             yield return uwr1.SendWebRequest();
+            //加载失败：默认服装下次打开重新加载
+            if (!string.IsNullOrEmpty(uwr1.error))
+            {
+                SingleMode<ShowEveryMessage>.Instance.HideToolTipLoading();
+                SingleMode<ShowEveryMessage>.Instance.ShowToolTip();
+                yield break;
+            }
             //转一下为Class
             var jsonData1 = "{\"clos\":" + uwr1.downloadHandler.text + "}";
             Cloths cloths = JsonUtility.FromJson<Cloths>(jsonData1);
@@ -503,6 +525,12 @@ public class GetUserFace : SingleMode<GetUserFace>
                 clothInstantiate.transform.GetComponent<RawImage>().texture = (uwr2.downloadHandler as DownloadHandlerTexture).texture;
                 UnityWebRequest uwr3 = UnityWebRequest.Get("http://203.0.113.10:5002/u3d/commoditymodel/find2/" + cloths.clos[i].gid);
                 yield return uwr3.SendWebRequest();
+                if (!string.IsNullOrEmpty(uwr3.error))
+                {
+                    SingleMode<ShowEveryMessage>.Instance.HideToolTipLoading();
+                    SingleMode<ShowEveryMessage>.Instance.ShowToolTip();
+                    yield break;
+                }
                 Commoditymodel commoditymodel3 = JsonUtility.FromJson<Commoditymodel>(uwr3.downloadHandler.text);
                 Commodity_Cloth commComponent = clothInstantiate.GetComponent<Commodity_Cloth>();
                 commComponent.c_model = commoditymodel3.azmodel;
