@@ -54,18 +54,19 @@ public class FittingTests
     }
 
     // The network drops at a step of loading the avatar (its information, hair, figure, the default clothes and their
-    // models): the user is told, and the next opening loads it all.
+    // models) or a commodity: the user is told, and the next opening loads it all.
     [Theory]
-    [InlineData("0")]
-    [InlineData("0.04")]
-    [InlineData("0.07")]
-    [InlineData("0.1")]
-    [InlineData("0.14")]
-    public void TheNetworkDroppingWhileTheAvatarLoadsSaysSo(string seconds)
+    [InlineData("null&null", "0")]
+    [InlineData("null&null", "0.04")]
+    [InlineData("null&null", "0.07")]
+    [InlineData("null&null", "0.1")]
+    [InlineData("null&null", "0.14")]
+    [InlineData("7&墨镜", "0")]
+    public void TheNetworkDroppingWhileTheAvatarLoadsSaysSo(string commodity, string seconds)
     {
         using (var world = new World())
         {
-            world.Run("android GetUserFace GetDressupUrlByCommodityID " + World.TestUser + "&null&null", "wait " + seconds, "network off", "wait 1");
+            world.Run("android GetUserFace GetDressupUrlByCommodityID " + World.TestUser + "&" + commodity, "wait " + seconds, "network off", "wait 1");
             Assert.Equal("网络未连接，请检查网络...", world.Tooltip);
             Assert.False(world.Shown("Canvas/Panel_ShowLoadingMessage"));
             world.Run("network on");

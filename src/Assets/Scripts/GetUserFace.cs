@@ -559,6 +559,13 @@ public class GetUserFace : SingleMode<GetUserFace>
         //获取c_model
         UnityWebRequest uwr = UnityWebRequest.Get("http://203.0.113.10:5002/u3d/commoditymodel/find2/" + c_id);
         yield return uwr.SendWebRequest();
+        //加载失败：提示网络错误，可以重新试穿
+        if (!string.IsNullOrEmpty(uwr.error))
+        {
+            SingleMode<ShowEveryMessage>.Instance.HideToolTipLoading();
+            SingleMode<ShowEveryMessage>.Instance.ShowToolTip();
+            yield break;
+        }
         var jsonData = uwr.downloadHandler.text;
         Commoditymodel commoditymodel = JsonUtility.FromJson<Commoditymodel>(jsonData);
         c_model = commoditymodel.azmodel;
