@@ -25,16 +25,21 @@ public class ShowEveryMessage :SingleMode<ShowEveryMessage> {
 		
 	}
 
+	Coroutine RestartTimer(Coroutine running, IEnumerator timer)
+	{
+		if (running != null)
+		{
+			StopCoroutine(running);
+		}
+		return StartCoroutine(timer);
+	}
+
 	public void PanelOther_ShowToolTip(string str)
     {
 		panelOther_showMessage.SetActive(true);
 		panelOther_showMessage.transform.Find("Text").GetComponent<Text>().text = str;
 
-		if (panelOther_waitTimerToolTip != null)
-		{
-			StopCoroutine(panelOther_waitTimerToolTip);
-		}
-		panelOther_waitTimerToolTip = StartCoroutine(PanelOther_WaitTimerToolTip());
+		panelOther_waitTimerToolTip = RestartTimer(panelOther_waitTimerToolTip, PanelOther_WaitTimerToolTip());
     }
 
 	public void ShowToolTip(string str)
@@ -43,11 +48,7 @@ public class ShowEveryMessage :SingleMode<ShowEveryMessage> {
 		SingleMode<Manager_Panel>.Instance.Panel_ShowMessage.transform.Find("Text").GetComponent<Text>().text = str;
 		SingleMode<Manager_Panel>.Instance.Panel_ShowMessage.GetComponent<RectTransform>().localPosition = Vector3.zero;
 
-		if (waitTimerToolTip != null)
-		{
-			StopCoroutine(waitTimerToolTip);
-		}
-		waitTimerToolTip = StartCoroutine(WaitTimerToolTip());
+		waitTimerToolTip = RestartTimer(waitTimerToolTip, WaitTimerToolTip());
 	}
 
 	public void ShowToolTip(string str,bool isUp=false)
@@ -63,11 +64,7 @@ public class ShowEveryMessage :SingleMode<ShowEveryMessage> {
 			SingleMode<Manager_Panel>.Instance.Panel_ShowMessage.GetComponent<RectTransform>().localPosition = Vector3.zero;
 		}
 		
-		if (waitTimerToolTip != null)
-		{
-			StopCoroutine(waitTimerToolTip);
-		}
-		waitTimerToolTip = StartCoroutine(WaitTimerToolTip());
+		waitTimerToolTip = RestartTimer(waitTimerToolTip, WaitTimerToolTip());
 	}
 
 
@@ -77,11 +74,7 @@ public class ShowEveryMessage :SingleMode<ShowEveryMessage> {
 		SingleMode<Manager_Panel>.Instance.ShowOrHidePanel(SingleMode<Manager_Panel>.Instance.Panel_ShowMessage, "Panel_ShowMessage", 24, true);
 		SingleMode<Manager_Panel>.Instance.Panel_ShowMessage.transform.Find("Text").GetComponent<Text>().text = str;
 
-		if (waitTimerToolTip != null)
-		{
-			StopCoroutine(waitTimerToolTip);
-		}
-		waitTimerToolTip = StartCoroutine(WaitTimerToolTip(timer));
+		waitTimerToolTip = RestartTimer(waitTimerToolTip, WaitTimerToolTip(timer));
 	}
 
 	public void ShowLoadFaceTip()
@@ -100,11 +93,7 @@ public class ShowEveryMessage :SingleMode<ShowEveryMessage> {
 		toolTipMessage = str;
 		messageTakePhotoPanel.SetActive(true);
 
-		if (waitTimerToolTip1 != null)
-		{
-			StopCoroutine(waitTimerToolTip1);
-		}
-		waitTimerToolTip1 = StartCoroutine(WaitTimerToolTip1());
+		waitTimerToolTip1 = RestartTimer(waitTimerToolTip1, WaitTimerToolTip1());
 	}
 
 	public void ShowToolTip()
@@ -112,11 +101,7 @@ public class ShowEveryMessage :SingleMode<ShowEveryMessage> {
 		SingleMode<Manager_Panel>.Instance.ShowOrHidePanel(SingleMode<Manager_Panel>.Instance.Panel_ShowMessage, "Panel_ShowMessage", 24, true);
 		SingleMode<Manager_Panel>.Instance.Panel_ShowMessage.transform.Find("Text").GetComponent<Text>().text = "网络未连接，请检查网络...";
 
-		if (waitTimerToolTip != null)
-		{
-			StopCoroutine(waitTimerToolTip);
-		}
-		waitTimerToolTip = StartCoroutine(WaitTimerToolTip());
+		waitTimerToolTip = RestartTimer(waitTimerToolTip, WaitTimerToolTip());
 	}
 
 	public void ShowModelToolTip(string str)
@@ -124,11 +109,7 @@ public class ShowEveryMessage :SingleMode<ShowEveryMessage> {
 		SingleMode<Manager_Panel>.Instance.ShowOrHidePanel(SingleMode<Manager_Panel>.Instance.Panel_ShowTakePhotoMessage, "Panel_ShowTakePhotoMessage", 24, true);
 		SingleMode<Manager_Panel>.Instance.Panel_ShowTakePhotoMessage.transform.Find("Text").GetComponent<Text>().text = str;
 
-		if (waitTimerTakePhotoToolTip != null)
-		{
-			StopCoroutine(waitTimerTakePhotoToolTip);
-		}
-		waitTimerTakePhotoToolTip = StartCoroutine(WaitTimerTakePhotoToolTip());
+		waitTimerTakePhotoToolTip = RestartTimer(waitTimerTakePhotoToolTip, WaitTimerTakePhotoToolTip());
 	}
 
 	public void ShowModelToolTip1()
@@ -136,11 +117,7 @@ public class ShowEveryMessage :SingleMode<ShowEveryMessage> {
 		SingleMode<Manager_Panel>.Instance.ShowOrHidePanel(SingleMode<Manager_Panel>.Instance.Panel_ShowTakePhotoMessage, "Panel_ShowTakePhotoMessage", 24, true);
 		SingleMode<Manager_Panel>.Instance.Panel_ShowTakePhotoMessage.transform.Find("Text").GetComponent<Text>().text = "亲，请先关闭优惠券领取界面~";
 
-		if (waitTimerTakePhotoToolTip != null)
-		{
-			StopCoroutine(waitTimerTakePhotoToolTip);
-		}
-		waitTimerTakePhotoToolTip = StartCoroutine(WaitTimerTakePhotoToolTip());
+		waitTimerTakePhotoToolTip = RestartTimer(waitTimerTakePhotoToolTip, WaitTimerTakePhotoToolTip());
 	}
 
 	public void ShowToolTipLoading()
